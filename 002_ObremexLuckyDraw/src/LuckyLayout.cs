@@ -1,0 +1,572 @@
+namespace Obremex.LuckyDraw
+{
+    using Obremex.CommonLib.IO;
+    using Obremex.LuckyDraw.Const;
+    using Obremex.LuckyDraw.UI;
+    using System.Drawing;
+    using System.Windows.Forms;
+    using System.Xml;
+
+    /// <summary>
+    /// Layout of one on-screen part: RectAuto is its base box, XOffset/YOffset move it, and the
+    /// four Space margins widen it on each side into RectOccupy, the frame that is drawn and
+    /// hit-tested in design mode.
+    /// </summary>
+    public class LuckyLayout : DragObject
+    {
+        public int XOffset;
+        public int YOffset;
+        public int SpaceTop;
+        public int SpaceBottom;
+        public int SpaceLeft;
+        public int SpaceRight;
+        public bool IsShow;
+        public Rectangle RectAuto;
+        public int OrigWidth;
+        public int OrigHeight;
+        public Point BasePointDesktop;
+
+        public LuckyLayout()
+        {
+            this.IsShow = true;
+        }
+
+        /// <summary>
+        /// Copies offsets, margins, visibility and RectAuto; OrigWidth, OrigHeight,
+        /// BasePointDesktop and the drag state from DragObject are not carried over.
+        /// </summary>
+        public LuckyLayout Clone()
+        {
+            return new LuckyLayout { 
+                XOffset = this.XOffset,
+                YOffset = this.YOffset,
+                SpaceTop = this.SpaceTop,
+                SpaceBottom = this.SpaceBottom,
+                SpaceLeft = this.SpaceLeft,
+                SpaceRight = this.SpaceRight,
+                IsShow = this.IsShow,
+                RectAuto = this.RectAuto
+            };
+        }
+
+        /// <summary>
+        /// Resets offsets and margins to zero but leaves IsShow and RectAuto as they are, so
+        /// RectOccupy falls back to RectAuto.
+        /// </summary>
+        public void Clear()
+        {
+            this.YOffset = this.XOffset = this.SpaceLeft = this.SpaceTop = this.SpaceRight = this.SpaceBottom = 0;
+        }
+
+        /// <summary>
+        /// Takes only offsets and margins from ll; RectAuto and IsShow keep their own values,
+        /// unlike Clone.
+        /// </summary>
+        public void CopyFrom(LuckyLayout ll)
+        {
+            this.XOffset = ll.XOffset;
+            this.YOffset = ll.YOffset;
+            this.SpaceTop = ll.SpaceTop;
+            this.SpaceBottom = ll.SpaceBottom;
+            this.SpaceLeft = ll.SpaceLeft;
+            this.SpaceRight = ll.SpaceRight;
+        }
+
+        /// <summary>
+        /// Works out which part of the frame a mouse point grabs. The point is first made relative
+        /// to BasePointDesktop, so that field must hold the origin RectOccupy is measured from.
+        /// </summary>
+        public DragType GetDragType(Point ptMousePoint, int offset = 1)
+        {
+            Point point = new Point(ptMousePoint.X - this.BasePointDesktop.X, ptMousePoint.Y - this.BasePointDesktop.Y);
+            DragType @out = DragType.Out;
+            int width = 1 + (2 * offset);
+            int height = 1 + (2 * offset);
+            Rectangle rectOccupy = this.RectOccupy;
+            Rectangle rectangle2 = new Rectangle(rectOccupy.Left - offset, rectOccupy.Top - offset, width, height);
+            if (GdiTools.IsIn(point, rectangle2))
+            {
+                return DragType.LeftTop;
+            }
+            Rectangle rectangle3 = new Rectangle(rectOccupy.Left - offset, rectOccupy.Bottom - offset, width, height);
+            if (GdiTools.IsIn(point, rectangle3))
+            {
+                return DragType.LeftBottom;
+            }
+            Rectangle rectangle4 = new Rectangle(rectOccupy.Right - offset, rectOccupy.Bottom - offset, width, height);
+            if (GdiTools.IsIn(point, rectangle4))
+            {
+                return DragType.RightBottom;
+            }
+            // This zone and the Right strip start at Top without subtracting offset, so they reach
+            // offset pixels lower than the other zones.
+            Rectangle rectangle5 = new Rectangle(rectOccupy.Right - offset, rectOccupy.Top, width, height);
+            if (GdiTools.IsIn(point, rectangle5))
+            {
+                return DragType.RightTop;
+            }
+            // Left strip: offset either side of the left edge, running down from Top - offset for
+            // the full frame height.
+            Rectangle rectangle6 = new Rectangle(rectOccupy.Left - offset, rectOccupy.Top - offset, width, rectOccupy.Height);
+            if (GdiTools.IsIn(point, rectangle6))
+            {
+                return DragType.Left;
+            }
+            // Bottom strip starts at Left + offset; its width is taken from Right - offset, an
+            // absolute coordinate, not from the frame's width.
+            Rectangle rectangle7 = new Rectangle(rectOccupy.Left + offset, rectOccupy.Bottom - offset, rectOccupy.Right - offset, height);
+            if (GdiTools.IsIn(point, rectangle7))
+            {
+                return DragType.Bottom;
+            }
+            Rectangle rectangle8 = new Rectangle(rectOccupy.Right - offset, rectOccupy.Top, width, rectOccupy.Height);
+            if (GdiTools.IsIn(point, rectangle8))
+            {
+                return DragType.Right;
+            }
+            // Top strip's width is likewise taken from Right, not from the frame's width.
+            Rectangle rectangle9 = new Rectangle(rectOccupy.Left, rectOccupy.Top - offset, rectOccupy.Right, height);
+            if (GdiTools.IsIn(point, rectangle9))
+            {
+                return DragType.Top;
+            }
+            // Only reached when no edge zone matched; any other point returns Out.
+            if (GdiTools.IsIn(point, rectOccupy))
+            {
+                return DragType.In;
+            }
+            return @out;
+        }
+
+        /// <summary>
+        /// While dragging, applies the drag to form directly for Left, Right and In; the corner,
+        /// Top and Bottom cases only draw preview lines and leave form unchanged.
+        /// </summary>
+        public void ChangeFormSize(Form form)
+        {
+            // Does nothing unless a drag is in progress, since dx and dy are measured from
+            // BeginDragMousePoint.
+            if (!base.IsDraging)
+            {
+                return;
+            }
+            Rectangle rectOccupy = this.RectOccupy;
+            Point mousePoint = Manager.Instance.MousePoint;
+            // Both dx and dy are measured from where the drag began, not from the previous mouse
+            // event.
+            int dx = mousePoint.X - base.BeginDragMousePoint.X;
+            int dy = mousePoint.Y - base.BeginDragMousePoint.Y;
+            switch (base.DragType)
+            {
+                case DragType.Left:
+                    // Form is moved to the mouse X and then widened by the total drag distance
+                    // since the start.
+                    form.Left = mousePoint.X;
+                    form.Width += dx;
+                    break;
+
+                case DragType.LeftTop:
+                {
+                    Point point3 = new Point(rectOccupy.Left, rectOccupy.Bottom);
+                    Point point4 = new Point(rectOccupy.Left + dx, rectOccupy.Bottom);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point3, point4, true, GdiScence.Cache);
+                    point3 = new Point(rectOccupy.Left + dx, rectOccupy.Top + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point3, point4, true, GdiScence.Cache);
+                    point4 = new Point(rectOccupy.Right, rectOccupy.Top + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point3, point4, true, GdiScence.Cache);
+                    point3 = new Point(rectOccupy.Right, rectOccupy.Top);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point3, point4, true, GdiScence.Cache);
+                    break;
+                }
+                case DragType.LeftBottom:
+                {
+                    Point point5 = new Point(rectOccupy.Left, rectOccupy.Top);
+                    Point point6 = new Point(rectOccupy.Left + dx, rectOccupy.Top);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point5, point6, true, GdiScence.Cache);
+                    point5 = new Point(rectOccupy.Left + dx, rectOccupy.Bottom + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point5, point6, true, GdiScence.Cache);
+                    point6 = new Point(rectOccupy.Right, rectOccupy.Bottom + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point5, point6, true, GdiScence.Cache);
+                    point5 = new Point(rectOccupy.Right, rectOccupy.Bottom);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point5, point6, true, GdiScence.Cache);
+                    break;
+                }
+                case DragType.Right:
+                    form.Width += dx;
+                    break;
+
+                case DragType.RightTop:
+                {
+                    Point point7 = new Point(rectOccupy.Left, rectOccupy.Top);
+                    Point point8 = new Point(rectOccupy.Left, rectOccupy.Top + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point7, point8, true, GdiScence.Cache);
+                    point7 = new Point(rectOccupy.Right + dx, rectOccupy.Top + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point7, point8, true, GdiScence.Cache);
+                    point8 = new Point(rectOccupy.Right + dx, rectOccupy.Bottom);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point7, point8, true, GdiScence.Cache);
+                    point7 = new Point(rectOccupy.Right, rectOccupy.Bottom);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point7, point8, true, GdiScence.Cache);
+                    break;
+                }
+                case DragType.RightBottom:
+                {
+                    Point point9 = new Point(rectOccupy.Left, rectOccupy.Bottom);
+                    Point point10 = new Point(rectOccupy.Left, rectOccupy.Bottom + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point9, point10, true, GdiScence.Cache);
+                    point9 = new Point(rectOccupy.Right + dx, rectOccupy.Bottom + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point9, point10, true, GdiScence.Cache);
+                    point10 = new Point(rectOccupy.Right + dx, rectOccupy.Top);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point9, point10, true, GdiScence.Cache);
+                    point9 = new Point(rectOccupy.Right, rectOccupy.Top);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point9, point10, true, GdiScence.Cache);
+                    break;
+                }
+                case DragType.Top:
+                {
+                    Point point11 = new Point(rectOccupy.Left, rectOccupy.Top);
+                    Point point12 = new Point(rectOccupy.Left, rectOccupy.Top + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point11, point12, true, GdiScence.Cache);
+                    point11 = new Point(rectOccupy.Right, rectOccupy.Top + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point11, point12, true, GdiScence.Cache);
+                    point12 = new Point(rectOccupy.Right, rectOccupy.Top);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point11, point12, true, GdiScence.Cache);
+                    break;
+                }
+                case DragType.Bottom:
+                {
+                    Point point13 = new Point(rectOccupy.Left, rectOccupy.Bottom);
+                    Point point14 = new Point(rectOccupy.Left, rectOccupy.Bottom + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point13, point14, true, GdiScence.Cache);
+                    point13 = new Point(rectOccupy.Right, rectOccupy.Bottom + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point13, point14, true, GdiScence.Cache);
+                    point14 = new Point(rectOccupy.Right, rectOccupy.Bottom);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point13, point14, true, GdiScence.Cache);
+                    break;
+                }
+                // Places the form's top-left corner at the mouse point itself, not at its start
+                // position plus the drag.
+                case DragType.In:
+                    form.Left = mousePoint.X;
+                    form.Top = mousePoint.Y;
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Frame and drag preview are drawn only in design mode; in normal display nothing is drawn
+        /// here.
+        /// </summary>
+        public void DrawDragGraphics()
+        {
+            if (Manager.Instance.IsDesignMode)
+            {
+                this.DrawRectangle();
+                this.DrawDragLines();
+            }
+        }
+
+        /// <summary>
+        /// Active frame is drawn in red so the part under the mouse stands out from the others.
+        /// </summary>
+        protected void DrawRectangle()
+        {
+            Color rectangle = base.IsActive ? Color.Red : ColorDefine.Rectangle;
+            Manager.Instance.Controller.DrawRectangle(rectangle, this.RectOccupy, false, GdiScence.Cache);
+        }
+
+        /// <summary>
+        /// Draws a preview of where the frame edge or edges will be after the drag, without
+        /// changing the layout; EndDrag applies the change.
+        /// </summary>
+        public void DrawDragLines()
+        {
+            if (!base.IsDraging)
+            {
+                return;
+            }
+            Rectangle rectOccupy = this.RectOccupy;
+            Point mousePoint = Manager.Instance.MousePoint;
+            // Example: drag started at (100, 50), mouse now at (120, 45) gives dx = 20, dy = -5.
+            int dx = mousePoint.X - base.BeginDragMousePoint.X;
+            int dy = mousePoint.Y - base.BeginDragMousePoint.Y;
+            switch (base.DragType)
+            {
+                case DragType.Left:
+                {
+                    Point point3 = new Point(rectOccupy.Left, rectOccupy.Top);
+                    Point point4 = new Point(rectOccupy.Left + dx, rectOccupy.Top);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point3, point4, true, GdiScence.Cache);
+                    point3 = new Point(rectOccupy.Left + dx, rectOccupy.Bottom);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point3, point4, true, GdiScence.Cache);
+                    point4 = new Point(rectOccupy.Left, rectOccupy.Bottom);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point3, point4, true, GdiScence.Cache);
+                    break;
+                }
+                case DragType.LeftTop:
+                {
+                    Point point5 = new Point(rectOccupy.Left, rectOccupy.Bottom);
+                    Point point6 = new Point(rectOccupy.Left + dx, rectOccupy.Bottom);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point5, point6, true, GdiScence.Cache);
+                    point5 = new Point(rectOccupy.Left + dx, rectOccupy.Top + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point5, point6, true, GdiScence.Cache);
+                    point6 = new Point(rectOccupy.Right, rectOccupy.Top + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point5, point6, true, GdiScence.Cache);
+                    point5 = new Point(rectOccupy.Right, rectOccupy.Top);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point5, point6, true, GdiScence.Cache);
+                    break;
+                }
+                case DragType.LeftBottom:
+                {
+                    Point point7 = new Point(rectOccupy.Left, rectOccupy.Top);
+                    Point point8 = new Point(rectOccupy.Left + dx, rectOccupy.Top);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point7, point8, true, GdiScence.Cache);
+                    point7 = new Point(rectOccupy.Left + dx, rectOccupy.Bottom + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point7, point8, true, GdiScence.Cache);
+                    point8 = new Point(rectOccupy.Right, rectOccupy.Bottom + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point7, point8, true, GdiScence.Cache);
+                    point7 = new Point(rectOccupy.Right, rectOccupy.Bottom);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point7, point8, true, GdiScence.Cache);
+                    break;
+                }
+                case DragType.Right:
+                {
+                    Point point9 = new Point(rectOccupy.Right, rectOccupy.Top);
+                    Point point10 = new Point(rectOccupy.Right + dx, rectOccupy.Top);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point9, point10, true, GdiScence.Cache);
+                    point9 = new Point(rectOccupy.Right + dx, rectOccupy.Bottom);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point9, point10, true, GdiScence.Cache);
+                    point10 = new Point(rectOccupy.Right, rectOccupy.Bottom);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point9, point10, true, GdiScence.Cache);
+                    break;
+                }
+                case DragType.RightTop:
+                {
+                    Point point11 = new Point(rectOccupy.Left, rectOccupy.Top);
+                    Point point12 = new Point(rectOccupy.Left, rectOccupy.Top + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point11, point12, true, GdiScence.Cache);
+                    point11 = new Point(rectOccupy.Right + dx, rectOccupy.Top + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point11, point12, true, GdiScence.Cache);
+                    point12 = new Point(rectOccupy.Right + dx, rectOccupy.Bottom);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point11, point12, true, GdiScence.Cache);
+                    point11 = new Point(rectOccupy.Right, rectOccupy.Bottom);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point11, point12, true, GdiScence.Cache);
+                    break;
+                }
+                case DragType.RightBottom:
+                {
+                    Point point13 = new Point(rectOccupy.Left, rectOccupy.Bottom);
+                    Point point14 = new Point(rectOccupy.Left, rectOccupy.Bottom + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point13, point14, true, GdiScence.Cache);
+                    point13 = new Point(rectOccupy.Right + dx, rectOccupy.Bottom + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point13, point14, true, GdiScence.Cache);
+                    point14 = new Point(rectOccupy.Right + dx, rectOccupy.Top);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point13, point14, true, GdiScence.Cache);
+                    point13 = new Point(rectOccupy.Right, rectOccupy.Top);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point13, point14, true, GdiScence.Cache);
+                    break;
+                }
+                case DragType.Top:
+                {
+                    Point point15 = new Point(rectOccupy.Left, rectOccupy.Top);
+                    Point point16 = new Point(rectOccupy.Left, rectOccupy.Top + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point15, point16, true, GdiScence.Cache);
+                    point15 = new Point(rectOccupy.Right, rectOccupy.Top + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point15, point16, true, GdiScence.Cache);
+                    point16 = new Point(rectOccupy.Right, rectOccupy.Top);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point15, point16, true, GdiScence.Cache);
+                    break;
+                }
+                case DragType.Bottom:
+                {
+                    Point point17 = new Point(rectOccupy.Left, rectOccupy.Bottom);
+                    Point point18 = new Point(rectOccupy.Left, rectOccupy.Bottom + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point17, point18, true, GdiScence.Cache);
+                    point17 = new Point(rectOccupy.Right, rectOccupy.Bottom + dy);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point17, point18, true, GdiScence.Cache);
+                    point18 = new Point(rectOccupy.Right, rectOccupy.Bottom);
+                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point17, point18, true, GdiScence.Cache);
+                    break;
+                }
+                case DragType.In:
+                {
+                    // For a move, the whole frame is drawn shifted by the drag distance.
+                    Rectangle rect = D2DTools.AddXY(rectOccupy, dx, dy);
+                    Manager.Instance.Controller.DrawRectangle(ColorDefine.Rectangle, rect, true, GdiScence.Cache);
+                    break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Ends the drag and turns the mouse movement into new margins or offsets. Dragging left or
+        /// up reduces the left and top margins; dragging right or down increases the right and
+        /// bottom ones.
+        /// </summary>
+        public void EndDrag()
+        {
+            base.IsPreDrag = false;
+            base.IsDraging = false;
+            Point mousePoint = Manager.Instance.MousePoint;
+            // Keeps the old margins so they can be put back if the result is too small.
+            int spaceLeft = this.SpaceLeft;
+            int spaceTop = this.SpaceTop;
+            int spaceRight = this.SpaceRight;
+            int spaceBottom = this.SpaceBottom;
+            int num5 = mousePoint.X - base.BeginDragMousePoint.X;
+            int num6 = mousePoint.Y - base.BeginDragMousePoint.Y;
+            switch (base.DragType)
+            {
+                case DragType.Left:
+                    // Mouse moving left gives a negative num5, so the left margin grows. Example:
+                    // num5 = -15 on a margin of 5 makes it 20.
+                    this.SpaceLeft -= num5;
+                    break;
+
+                case DragType.LeftTop:
+                    this.SpaceLeft -= num5;
+                    this.SpaceTop -= num6;
+                    break;
+
+                case DragType.LeftBottom:
+                    this.SpaceLeft -= num5;
+                    this.SpaceBottom += num6;
+                    break;
+
+                case DragType.Right:
+                    this.SpaceRight += num5;
+                    break;
+
+                case DragType.RightTop:
+                    this.SpaceRight += num5;
+                    this.SpaceTop -= num6;
+                    break;
+
+                case DragType.RightBottom:
+                    this.SpaceRight += num5;
+                    this.SpaceBottom += num6;
+                    break;
+
+                case DragType.Top:
+                    this.SpaceTop -= num6;
+                    break;
+
+                case DragType.Bottom:
+                    this.SpaceBottom += num6;
+                    break;
+
+                // A move changes only the offsets; the margins stay as they were.
+                case DragType.In:
+                    this.XOffset += num5;
+                    this.YOffset += num6;
+                    break;
+            }
+            // Rejects a frame narrower or shorter than 10 pixels by restoring the old margins.
+            // Offsets are not restored, but a move does not change the frame size. Only an
+            // accepted drag saves the current scheme.
+            if ((this.RectOccupy.Width < 10) || (this.RectOccupy.Height < 10))
+            {
+                this.SpaceLeft = spaceLeft;
+                this.SpaceRight = spaceRight;
+                this.SpaceTop = spaceTop;
+                this.SpaceBottom = spaceBottom;
+            }
+            else
+            {
+                SchemaManager.Instance.CurrentSchema.Save();
+            }
+        }
+
+        /// <summary>
+        /// Hit test that also sets IsActive, so each call changes which frame DrawRectangle shows
+        /// in red.
+        /// </summary>
+        public bool IsIn(Point pt, int offset = 1)
+        {
+            return (base.IsActive = D2DTools.IsInclude(this.RectOccupy, pt, offset));
+        }
+
+        /// <summary>
+        /// Reads the node named name under parentNode. If it is present, a missing IsShow attribute
+        /// reads as false; if the node is absent, the layout is all zeros and shown.
+        /// </summary>
+        public static LuckyLayout LoadFromXml(XmlNode parentNode, string name = "Layout")
+        {
+            LuckyLayout ll = new LuckyLayout();
+            XmlNode node = parentNode.SelectSingleNode(name);
+            if (node != null)
+            {
+                ll.RectAuto = Xml.ReadRectangleNode(node, "RectAuto");
+                ll.XOffset = Xml.ReadIntAttributeValue(node, "XOffset", 0);
+                ll.YOffset = Xml.ReadIntAttributeValue(node, "YOffset", 0);
+                ll.SpaceTop = Xml.ReadIntAttributeValue(node, "SpaceTop", 0);
+                ll.SpaceBottom = Xml.ReadIntAttributeValue(node, "SpaceBottom", 0);
+                ll.SpaceLeft = Xml.ReadIntAttributeValue(node, "SpaceLeft", 0);
+                ll.SpaceRight = Xml.ReadIntAttributeValue(node, "SpaceRight", 0);
+                ll.IsShow = Xml.ReadBoolAttributeValue(node, "IsShow", false);
+                // Returns here so the defaults below apply only when the node is missing.
+                return ll;
+            }
+            ll.XOffset = 0;
+            ll.YOffset = 0;
+            ll.SpaceTop = 0;
+            ll.SpaceBottom = 0;
+            ll.SpaceLeft = 0;
+            ll.SpaceRight = 0;
+            ll.IsShow = true;
+            return ll;
+        }
+
+        /// <summary>
+        /// Records the start of a possible drag: the starting offsets, the mouse point, and which
+        /// part of the frame was grabbed. EndDrag uses BeginDragMousePoint to work out the change.
+        /// </summary>
+        public void PreDrag(Point ptMousePoint, int offset = 1)
+        {
+            base.IsPreDrag = true;
+            base.BeginDragPoint = new Point(this.XOffset, this.YOffset);
+            base.BeginDragMousePoint = ptMousePoint;
+            base.DragType = this.GetDragType(ptMousePoint, offset);
+        }
+
+        /// <summary>
+        /// Writes the same names LoadFromXml reads, so a saved layout loads back unchanged. The
+        /// element is not attached to document; the caller has to append it.
+        /// </summary>
+        public XmlNode SaveToXml(XmlDocument document, string name = "Layout")
+        {
+            XmlNode xmlNode = document.CreateElement(name);
+            Xml.WriteRectangleNode(document, xmlNode, "RectAuto", this.RectAuto);
+            Xml.WriteIntAttributeValue(document, xmlNode, "XOffset", this.XOffset);
+            Xml.WriteIntAttributeValue(document, xmlNode, "YOffset", this.YOffset);
+            Xml.WriteIntAttributeValue(document, xmlNode, "SpaceTop", this.SpaceTop);
+            Xml.WriteIntAttributeValue(document, xmlNode, "SpaceBottom", this.SpaceBottom);
+            Xml.WriteIntAttributeValue(document, xmlNode, "SpaceLeft", this.SpaceLeft);
+            Xml.WriteIntAttributeValue(document, xmlNode, "SpaceRight", this.SpaceRight);
+            Xml.WriteBoolAttributeValue(document, xmlNode, "IsShow", this.IsShow);
+            return xmlNode;
+        }
+
+        /// <summary>
+        /// Base box moved by the offsets, size unchanged.
+        /// </summary>
+        public Rectangle RectOwn
+        {
+            get
+            {
+                return new Rectangle(this.RectAuto.Left + this.XOffset, this.RectAuto.Top + this.YOffset, this.RectAuto.Width, this.RectAuto.Height);
+            }
+        }
+
+        /// <summary>
+        /// RectOwn grown by the margins. Example: RectOwn (100, 100, 300, 300) with SpaceLeft 10
+        /// and SpaceRight 20 gives X 90 and width 330. Negative margins shrink it.
+        /// </summary>
+        public Rectangle RectOccupy
+        {
+            get
+            {
+                return new Rectangle(this.RectOwn.Left - this.SpaceLeft, this.RectOwn.Top - this.SpaceTop, (this.RectOwn.Width + this.SpaceLeft) + this.SpaceRight, (this.RectOwn.Height + this.SpaceTop) + this.SpaceBottom);
+            }
+        }
+    }
+}

@@ -1,0 +1,91 @@
+namespace Obremex.LuckyDraw.UI
+{
+    #region using
+
+    using System;
+    using System.Windows.Forms;
+    using Obremex.CommonLib.App;
+    #endregion
+
+    public partial class WaitForm : Form
+    {
+        MultiThreadManager mtmExecute = new MultiThreadManager();
+        public WaitForm()
+        {
+            InitializeComponent();
+        }
+
+        public ProgressInfo progress { get; set; }
+
+        /// <summary>
+        /// Runs on the UI thread and polls the ProgressInfo that the task updates.
+        /// </summary>
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+            // Nothing here sets IsOver, so the called function must set it or the form never
+            // closes.
+            if (progress.IsOver)
+            {
+                this.Close();
+                timer1.Stop();
+            }
+
+            progressBar.Maximum = progress.Max;
+
+            // ProgressBar throws when Value is above Maximum, so an out-of-range Cur is skipped.
+            if (progressBar.Maximum >= progress.Cur)
+                progressBar.Value = progress.Cur;
+
+            lblText.Text = progress.Message;
+        }
+
+        public object InputParam1 { get; set; }
+        public object InputParam2 { get; set; }
+
+        public object OutputParam { get; set; }
+
+        public CallbackFunction Function { get; set; }
+        public void Begin(CallbackFunction function)
+        {
+            // Created before the timer starts, so Tick never reads a null progress.
+            progress = new ProgressInfo();
+
+            Function = function;
+
+            mtmExecute.UseSingleThread = true;
+
+            mtmExecute.AddThread(execute_task, this, 1, null, this);
+
+
+            mtmExecute.Start();
+
+            timer1.Start();
+        }
+
+        public bool execute_task(object param)
+        {
+            WaitForm form = param as WaitForm;
+
+            // Runs on the worker thread, and OutputParam is set only after the function returns.
+            OutputParam = form.Function.Invoke(form);
+
+            return false;
+        }
+
+        public delegate object CallbackFunction(WaitForm form);
+    }
+
+    public class ProgressInfo
+    { 
+        public bool IsOver
+        {
+            get;
+            set;
+        }
+
+        public int Max { get; set; }
+        public int Cur { get; set; }
+
+        public string Message { get; set; }
+    }
+}

@@ -1,6 +1,7 @@
 using Obremex.CommonLib.IO;
 using System.Drawing;
 using System.Xml;
+using Obremex.LuckyDraw;
 
 namespace BaseLib
 {

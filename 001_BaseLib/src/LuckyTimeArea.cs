@@ -1,4 +1,5 @@
 using System.Xml;
+using Obremex.LuckyDraw;
 
 namespace BaseLib
 {

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Xml;
+using Obremex.LuckyDraw;
 
 namespace BaseLib
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Obremex.CommonLib.App;
-using Obremex.CommonLib.Sqlite;
-using Obremex.CommonLib.Csv;
 using System.IO;
 using System.Data.Common;
 using Obremex.CommonLib.IO;

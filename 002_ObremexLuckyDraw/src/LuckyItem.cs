@@ -10,7 +10,7 @@ using Obremex.CommonLib.App;
 using Obremex.CommonLib.Util;
 using System.Xml;
 using Obremex.CommonLib.IO;
-using BaseLib.Const;
+using Obremex.LuckyDraw.Const;
 
 namespace Obremex.LuckyDraw
 {

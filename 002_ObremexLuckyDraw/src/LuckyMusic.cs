@@ -10,7 +10,7 @@ namespace Obremex.LuckyDraw
     {
         public string Name { get; set; }
 
-        public static LuckyMusic LoadFromXml(XmlNode node, string name)
+        public static LuckyMusic LoadFromXml(XmlNode node, string name, string defaultName = "仙境.mp3")
         {
             LuckyMusic cs = new LuckyMusic();
 
@@ -19,7 +19,7 @@ namespace Obremex.LuckyDraw
             // Name null.
             if (root == null)
             {
-                cs.Name = "仙境.mp3"; //默认配置
+                cs.Name = defaultName; //默认配置
                 return cs;
             }
 

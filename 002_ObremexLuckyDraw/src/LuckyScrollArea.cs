@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Xml;
 using Obremex.CommonLib.IO;
 using BaseLib;
-using SharpDX.Windows;
 
 namespace Obremex.LuckyDraw
 {
@@ -11,7 +10,7 @@ namespace Obremex.LuckyDraw
     /// Scroll-area settings for the draw screen: a font and a layout, read from and written back to
     /// the schema XML.
     /// </summary>
-    public class LuckyScrollArea : BaseLib.DragObject
+    public class LuckyScrollArea : DragObject
     {
         public LuckyScrollArea(): base()
         {

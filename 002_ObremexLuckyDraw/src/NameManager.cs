@@ -8,11 +8,10 @@ using Obremex.CommonLib.Util;
 using Obremex.CommonLib.IO;
 using System.Windows.Forms;
 using Obremex.LuckyDraw.Model;
-using Obremex.CommonLib.OpenDialog;
-using Obremex.CommonLib.Http;
 using Obremex.CommonLib.App;
 using System.Data;
 using Obremex.Framework.Cloud;
+using Obremex.LuckyDraw.UI;
 
 namespace Obremex.LuckyDraw
 {

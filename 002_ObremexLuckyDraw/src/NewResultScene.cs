@@ -37,7 +37,7 @@ namespace Obremex.LuckyDraw
         public int result_real_height = 0;
         public int gap_height=50;
         public bool isDescOrder;
-        public LuckyResultArea resultArea;
+        public BaseLib.LuckyResultArea resultArea;
 
         /// <summary>
         /// Returns one entry per distinct prize caption, in first-seen order. Winners are reloaded

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
+using Log = Obremex.CommonLib.App.Log;
 
 namespace Obremex.LuckyDraw
 {

@@ -4,7 +4,6 @@ using Obremex.LuckyDraw.ResourceCache;
 using SharpDX;
 using SharpDX.Direct2D1;
 using SharpDX.DirectWrite;
-using SharpDX.Windows;
 using System.Drawing;
 using System.Windows.Forms;
 

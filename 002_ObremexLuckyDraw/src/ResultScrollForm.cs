@@ -19,7 +19,7 @@ namespace Obremex.LuckyDraw {
         /// </summary>
         private UIController Controller;
         //显示的布局
-        private LuckyResultArea lra;
+        private BaseLib.LuckyResultArea lra;
 
         /// <summary>
         /// This window's own list of results, filled from schemaManager's scene on every settings

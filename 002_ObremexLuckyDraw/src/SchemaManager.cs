@@ -51,7 +51,7 @@ namespace Obremex.LuckyDraw
 
             this.PrizeScene = new PrizeScrollScene();
 
-            lfTip.Position = ShowPosition.BMiddle;
+            lfTip.Position = ShowPosition.MD;
             lfTip.Size = 10;
             lfTip.Family = "微软雅黑";
         }

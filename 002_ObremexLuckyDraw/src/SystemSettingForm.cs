@@ -1,8 +1,5 @@
 using BaseLib;
 using BaseLib.BLL;
-using BaseLib.DAL;
-using BaseLib.Manager;
-using BaseLib.Model;
 using Obremex.CommonLib.App;
 using Obremex.CommonLib.Model;
 using System;

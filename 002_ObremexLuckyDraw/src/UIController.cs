@@ -34,7 +34,7 @@ namespace Obremex.LuckyDraw
             // Assumes d2dDraw is a SharpDX2D; any other drawer fails the cast.
             scene.render(((SharpDX2D)d2dDraw).Device, sceneRectangle, this, null);
         }
-        public void DrawResultInRect(NewResultScene scene, LuckyResultArea resultArea, string scenceType = "")
+        public void DrawResultInRect(NewResultScene scene, BaseLib.LuckyResultArea resultArea, string scenceType = "")
         {
 
             var sceneRectangle = resultArea.Layout.RectOccupy;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Obremex.CommonLib;
 using Obremex.CommonLib.App;
-using Obremex.CommonLib.Sqlite;
 using System.Collections;
 using Obremex.CommonLib.Util;
 using Obremex.LuckyDraw.Model;

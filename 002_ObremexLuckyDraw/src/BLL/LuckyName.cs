@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Obremex.LuckyDraw.Model;
-using Obremex.CommonLib.Sqlite;
 using System.Collections;
 using Obremex.CommonLib.Util;
 using System.IO;
 using BaseLib;
 using Obremex.CommonLib.App;
+using Obremex.LuckyDraw.UI;
 
 namespace Obremex.LuckyDraw.BLL
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Obremex.LuckyDraw.Model;
-using Obremex.CommonLib.Sqlite;
 using System.Collections;
 using Obremex.CommonLib.Util;
 

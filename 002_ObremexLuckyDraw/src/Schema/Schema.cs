@@ -7,20 +7,15 @@ using System.Windows.Forms;
 using System.Xml;
 using BaseLib.BLL;
 using BaseLib;
-using Obremex.Framework.BLL;
 using Obremex.CommonLib;
 using Obremex.CommonLib.IO;
-using Obremex.CommonLib.FileProcessor;
 using Obremex.CommonLib.Image;
-using Obremex.CommonLib.DataBase;
 using Obremex.CommonLib.App;
-using Obremex.CommonLib.App.BLL;
 using Obremex.CommonLib.Net;
-using Obremex.CommonLib.DownloadCore;
-using Obremex.CommonLib.Crypto;
-using Obremex.CommonLib.DeployTools;
-using Obremex.Framework.Schema;
 using Obremex.LuckyDraw.Model;
+using Obremex.LuckyDraw.UI;
+using Log = Obremex.CommonLib.App.Log;
+using File = System.IO.File;
 
 namespace Obremex.LuckyDraw.Schema
 {
@@ -222,7 +217,7 @@ namespace Obremex.LuckyDraw.Schema
         /// <summary>
         /// 结果区域
         /// </summary>
-        public LuckyResultArea ResultArea
+        public BaseLib.LuckyResultArea ResultArea
         {
             get;
             set;
@@ -231,7 +226,7 @@ namespace Obremex.LuckyDraw.Schema
         /// <summary>
         /// 抽奖结束后的结果区域
         /// </summary>
-        public LuckyResultArea ResultInOverArea
+        public BaseLib.LuckyResultArea ResultInOverArea
         {
             get;
             set;
@@ -1118,7 +1113,7 @@ namespace Obremex.LuckyDraw.Schema
         /// <returns></returns>
         public DragType GetDragType(Point pos)
         {
-            DragType dt = DragType.None;
+            DragType dt = DragType.Out;
             if (Global.CurSchema.Title.Layout.IsIn(pos, 1))
             {
                 dt = Global.CurSchema.Title.Layout.GetDragType(pos, 5);
@@ -1420,7 +1415,7 @@ namespace Obremex.LuckyDraw.Schema
         /// <param name="controller">绘图控制器</param>
         /// <param name="scene">中奖结果场景</param>
         /// <param name="resultArea">绘图的区域</param>
-        public void DrawResultInRect(UIController controller, NewResultScene scene, LuckyResultArea resultArea)
+        public void DrawResultInRect(UIController controller, NewResultScene scene, BaseLib.LuckyResultArea resultArea)
         {
             Rectangle rect = resultArea.Layout.RectOccupy;
             // A zero or negative size skips rendering.
@@ -1862,8 +1857,8 @@ namespace Obremex.LuckyDraw.Schema
 
                 schema.LuckyItemTitle = Obremex.LuckyDraw.LuckyItemTitle.LoadFromXml(node, "LuckyItemTitle");
                 schema.ScrollArea = LuckyScrollArea.LoadFromXml(node, "ScrollArea");
-                schema.ResultArea = LuckyResultArea.LoadFromXml(node, "ResultArea");
-                schema.ResultInOverArea = LuckyResultArea.LoadFromXml(node, "ResultInOverArea");
+                schema.ResultArea = BaseLib.LuckyResultArea.LoadFromXml(node, "ResultArea");
+                schema.ResultInOverArea = BaseLib.LuckyResultArea.LoadFromXml(node, "ResultInOverArea");
 
                 schema.TimeArea = LuckyTimeArea.LoadFromXml(node, "TimeArea");
                 schema.PrizeImage = LuckyPrizeImage.LoadFromXml(node, "PrizeImage");

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-namespace Obremex.LuckyDraw.BLL
+namespace BaseLib.BLL
 {
     public class Setting
     {

@@ -1,7 +1,6 @@
-using Obremex.CommonLib.Data;
 using Obremex.CommonLib.Util;
 
-namespace Obremex.LuckyDraw.Model
+namespace BaseLib.Model
 {
     public class Setting
     {

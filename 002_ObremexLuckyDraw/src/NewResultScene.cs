@@ -56,7 +56,7 @@ namespace Obremex.LuckyDraw
                 {
                     LuckyResult mr = new LuckyResult();
                     mr.LuckyItem = lukMan.LuckyItem;
-                    mr.LuckyMans = Goal.query(title, Model.Goal.get_list_status(Model.GoalStatus.Checked), -1);
+                    mr.LuckyMans = Goal.query(title, Model.Goal.get_list_status(11), -1);
                     mergeResult.Add(mr);
                     h.Add(title, mr);
                 }

@@ -283,7 +283,7 @@ namespace Obremex.LuckyDraw
             else
             {
                 int preCount = LuckyCount / GroupCount;
-                if ((LuckyCount % preCount) > 0)
+                if ((LuckyCount % GroupCount) > 0)
                     preCount += 1;
                 int cur = LuckyCount;
                 while (cur > 0)
@@ -469,7 +469,7 @@ namespace Obremex.LuckyDraw
                                     List<Goal> oldAll = BLL.Goal.query(Title.Caption, Goal.get_list_status(5), CurLuckyCount);
                                     if (oldAll.Count > 0)
                                     {
-                                        string oldName = oldAll[c * r + r].ShowName;
+                                        string oldName = oldAll[cur_index].ShowName;
                                         oldName = oldName.Substring(0, cur_xn_index - 1);
                                         first_text = oldName;
                                     }

@@ -1571,9 +1571,8 @@ namespace Obremex.LuckyDraw.Schema
                 }
                 form.progress.Cur = i;
             }
-            // This tells the WaitForm the work is done. The return value becomes form.OutputParam,
-            // which prepare_goals reads.
-            form.progress.IsOver = true;
+            // The return value becomes form.OutputParam, which prepare_goals reads; the WaitForm
+            // closes once it is stored.
             return is_finish_all_prepare;
 
         }

@@ -22,8 +22,7 @@ namespace Obremex.LuckyDraw.UI
         /// </summary>
         private void timer1_Tick(object sender, EventArgs e)
         {
-            // Nothing here sets IsOver, so the called function must set it or the form never
-            // closes.
+            // IsOver is set once the called function has returned and its result is stored.
             if (progress.IsOver)
             {
                 this.Close();
@@ -66,8 +65,9 @@ namespace Obremex.LuckyDraw.UI
         {
             WaitForm form = param as WaitForm;
 
-            // Runs on the worker thread, and OutputParam is set only after the function returns.
+            // Runs on the worker thread; the form closes only once OutputParam is stored.
             OutputParam = form.Function.Invoke(form);
+            form.progress.IsOver = true;
 
             return false;
         }

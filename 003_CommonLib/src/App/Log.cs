@@ -43,7 +43,7 @@ namespace Obremex.CommonLib.App
                 try
                 {
                     System.IO.Directory.CreateDirectory(folder);
-                    System.IO.File.AppendAllText(file, line, Encoding.UTF8);
+                    System.IO.File.AppendAllText(file, line, new UTF8Encoding(false));
                 }
                 catch (Exception)
                 {

@@ -154,10 +154,14 @@ namespace Obremex.CommonLib.Util
         }
 
         /// <summary>
-        /// Runs one statement; false when the database refuses it.
+        /// Runs one statement; false when the database refuses it. An empty statement does nothing.
         /// </summary>
         public bool executeNonQuery(string sql)
         {
+            if (string.IsNullOrWhiteSpace(sql))
+            {
+                return true;
+            }
             lock (_lock)
             {
                 try

@@ -10,9 +10,9 @@ namespace BaseLib
     {
         public BaseSchemaManager sm;
 
-        public LuckyTitle Title { get; set; }
+        public Obremex.LuckyDraw.LuckyTitle Title { get; set; }
 
-        public LuckyTitle SubTitle { get; set; }
+        public Obremex.LuckyDraw.LuckyTitle SubTitle { get; set; }
 
         public LuckyButton Button { get; set; }
 

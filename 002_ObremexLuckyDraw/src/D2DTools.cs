@@ -93,7 +93,7 @@ namespace Obremex.LuckyDraw
         //使用已有的方法
         public static Size MeasureString(this LuckyFont lf, string text)
         {
-            return UI.Manager.Instance.Controller.MeasureString(lf, text);
+            return Global.Controller.MeasureString(lf, text);
         }
 
         /// <summary>

@@ -151,7 +151,7 @@ namespace Obremex.LuckyDraw
                 return;
             }
             Rectangle rectOccupy = this.RectOccupy;
-            Point mousePoint = Manager.Instance.MousePoint;
+            Point mousePoint = Global.uiManager.MousePoint;
             // Both dx and dy are measured from where the drag began, not from the previous mouse
             // event.
             int dx = mousePoint.X - base.BeginDragMousePoint.X;
@@ -169,26 +169,26 @@ namespace Obremex.LuckyDraw
                 {
                     Point point3 = new Point(rectOccupy.Left, rectOccupy.Bottom);
                     Point point4 = new Point(rectOccupy.Left + dx, rectOccupy.Bottom);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point3, point4, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point3, point4, true);
                     point3 = new Point(rectOccupy.Left + dx, rectOccupy.Top + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point3, point4, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point3, point4, true);
                     point4 = new Point(rectOccupy.Right, rectOccupy.Top + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point3, point4, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point3, point4, true);
                     point3 = new Point(rectOccupy.Right, rectOccupy.Top);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point3, point4, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point3, point4, true);
                     break;
                 }
                 case DragType.LeftBottom:
                 {
                     Point point5 = new Point(rectOccupy.Left, rectOccupy.Top);
                     Point point6 = new Point(rectOccupy.Left + dx, rectOccupy.Top);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point5, point6, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point5, point6, true);
                     point5 = new Point(rectOccupy.Left + dx, rectOccupy.Bottom + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point5, point6, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point5, point6, true);
                     point6 = new Point(rectOccupy.Right, rectOccupy.Bottom + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point5, point6, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point5, point6, true);
                     point5 = new Point(rectOccupy.Right, rectOccupy.Bottom);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point5, point6, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point5, point6, true);
                     break;
                 }
                 case DragType.Right:
@@ -199,48 +199,48 @@ namespace Obremex.LuckyDraw
                 {
                     Point point7 = new Point(rectOccupy.Left, rectOccupy.Top);
                     Point point8 = new Point(rectOccupy.Left, rectOccupy.Top + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point7, point8, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point7, point8, true);
                     point7 = new Point(rectOccupy.Right + dx, rectOccupy.Top + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point7, point8, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point7, point8, true);
                     point8 = new Point(rectOccupy.Right + dx, rectOccupy.Bottom);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point7, point8, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point7, point8, true);
                     point7 = new Point(rectOccupy.Right, rectOccupy.Bottom);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point7, point8, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point7, point8, true);
                     break;
                 }
                 case DragType.RightBottom:
                 {
                     Point point9 = new Point(rectOccupy.Left, rectOccupy.Bottom);
                     Point point10 = new Point(rectOccupy.Left, rectOccupy.Bottom + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point9, point10, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point9, point10, true);
                     point9 = new Point(rectOccupy.Right + dx, rectOccupy.Bottom + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point9, point10, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point9, point10, true);
                     point10 = new Point(rectOccupy.Right + dx, rectOccupy.Top);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point9, point10, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point9, point10, true);
                     point9 = new Point(rectOccupy.Right, rectOccupy.Top);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point9, point10, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point9, point10, true);
                     break;
                 }
                 case DragType.Top:
                 {
                     Point point11 = new Point(rectOccupy.Left, rectOccupy.Top);
                     Point point12 = new Point(rectOccupy.Left, rectOccupy.Top + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point11, point12, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point11, point12, true);
                     point11 = new Point(rectOccupy.Right, rectOccupy.Top + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point11, point12, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point11, point12, true);
                     point12 = new Point(rectOccupy.Right, rectOccupy.Top);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point11, point12, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point11, point12, true);
                     break;
                 }
                 case DragType.Bottom:
                 {
                     Point point13 = new Point(rectOccupy.Left, rectOccupy.Bottom);
                     Point point14 = new Point(rectOccupy.Left, rectOccupy.Bottom + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point13, point14, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point13, point14, true);
                     point13 = new Point(rectOccupy.Right, rectOccupy.Bottom + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point13, point14, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point13, point14, true);
                     point14 = new Point(rectOccupy.Right, rectOccupy.Bottom);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point13, point14, true, GdiScence.Cache);
+                    Global.Controller.DrawLine(ColorDefine.Rectangle, point13, point14, true);
                     break;
                 }
                 // Places the form's top-left corner at the mouse point itself, not at its start
@@ -256,36 +256,36 @@ namespace Obremex.LuckyDraw
         /// Frame and drag preview are drawn only in design mode; in normal display nothing is drawn
         /// here.
         /// </summary>
-        public void DrawDragGraphics()
+        public void DrawDragGraphics(BaseLib.BaseController controller)
         {
-            if (Manager.Instance.IsDesignMode)
+            if (Global.uiManager.IsDesignMode)
             {
-                this.DrawRectangle();
-                this.DrawDragLines();
+                this.DrawRectangle(controller);
+                this.DrawDragLines(controller);
             }
         }
 
         /// <summary>
         /// Active frame is drawn in red so the part under the mouse stands out from the others.
         /// </summary>
-        protected void DrawRectangle()
+        protected void DrawRectangle(BaseLib.BaseController controller)
         {
             Color rectangle = base.IsActive ? Color.Red : ColorDefine.Rectangle;
-            Manager.Instance.Controller.DrawRectangle(rectangle, this.RectOccupy, false, GdiScence.Cache);
+            controller.DrawRectangle(rectangle, this.RectOccupy, false);
         }
 
         /// <summary>
         /// Draws a preview of where the frame edge or edges will be after the drag, without
         /// changing the layout; EndDrag applies the change.
         /// </summary>
-        public void DrawDragLines()
+        public void DrawDragLines(BaseLib.BaseController controller)
         {
             if (!base.IsDraging)
             {
                 return;
             }
             Rectangle rectOccupy = this.RectOccupy;
-            Point mousePoint = Manager.Instance.MousePoint;
+            Point mousePoint = Global.uiManager.MousePoint;
             // Example: drag started at (100, 50), mouse now at (120, 45) gives dx = 20, dy = -5.
             int dx = mousePoint.X - base.BeginDragMousePoint.X;
             int dy = mousePoint.Y - base.BeginDragMousePoint.Y;
@@ -295,103 +295,103 @@ namespace Obremex.LuckyDraw
                 {
                     Point point3 = new Point(rectOccupy.Left, rectOccupy.Top);
                     Point point4 = new Point(rectOccupy.Left + dx, rectOccupy.Top);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point3, point4, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point3, point4, true);
                     point3 = new Point(rectOccupy.Left + dx, rectOccupy.Bottom);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point3, point4, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point3, point4, true);
                     point4 = new Point(rectOccupy.Left, rectOccupy.Bottom);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point3, point4, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point3, point4, true);
                     break;
                 }
                 case DragType.LeftTop:
                 {
                     Point point5 = new Point(rectOccupy.Left, rectOccupy.Bottom);
                     Point point6 = new Point(rectOccupy.Left + dx, rectOccupy.Bottom);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point5, point6, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point5, point6, true);
                     point5 = new Point(rectOccupy.Left + dx, rectOccupy.Top + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point5, point6, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point5, point6, true);
                     point6 = new Point(rectOccupy.Right, rectOccupy.Top + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point5, point6, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point5, point6, true);
                     point5 = new Point(rectOccupy.Right, rectOccupy.Top);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point5, point6, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point5, point6, true);
                     break;
                 }
                 case DragType.LeftBottom:
                 {
                     Point point7 = new Point(rectOccupy.Left, rectOccupy.Top);
                     Point point8 = new Point(rectOccupy.Left + dx, rectOccupy.Top);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point7, point8, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point7, point8, true);
                     point7 = new Point(rectOccupy.Left + dx, rectOccupy.Bottom + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point7, point8, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point7, point8, true);
                     point8 = new Point(rectOccupy.Right, rectOccupy.Bottom + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point7, point8, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point7, point8, true);
                     point7 = new Point(rectOccupy.Right, rectOccupy.Bottom);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point7, point8, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point7, point8, true);
                     break;
                 }
                 case DragType.Right:
                 {
                     Point point9 = new Point(rectOccupy.Right, rectOccupy.Top);
                     Point point10 = new Point(rectOccupy.Right + dx, rectOccupy.Top);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point9, point10, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point9, point10, true);
                     point9 = new Point(rectOccupy.Right + dx, rectOccupy.Bottom);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point9, point10, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point9, point10, true);
                     point10 = new Point(rectOccupy.Right, rectOccupy.Bottom);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point9, point10, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point9, point10, true);
                     break;
                 }
                 case DragType.RightTop:
                 {
                     Point point11 = new Point(rectOccupy.Left, rectOccupy.Top);
                     Point point12 = new Point(rectOccupy.Left, rectOccupy.Top + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point11, point12, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point11, point12, true);
                     point11 = new Point(rectOccupy.Right + dx, rectOccupy.Top + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point11, point12, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point11, point12, true);
                     point12 = new Point(rectOccupy.Right + dx, rectOccupy.Bottom);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point11, point12, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point11, point12, true);
                     point11 = new Point(rectOccupy.Right, rectOccupy.Bottom);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point11, point12, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point11, point12, true);
                     break;
                 }
                 case DragType.RightBottom:
                 {
                     Point point13 = new Point(rectOccupy.Left, rectOccupy.Bottom);
                     Point point14 = new Point(rectOccupy.Left, rectOccupy.Bottom + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point13, point14, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point13, point14, true);
                     point13 = new Point(rectOccupy.Right + dx, rectOccupy.Bottom + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point13, point14, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point13, point14, true);
                     point14 = new Point(rectOccupy.Right + dx, rectOccupy.Top);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point13, point14, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point13, point14, true);
                     point13 = new Point(rectOccupy.Right, rectOccupy.Top);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point13, point14, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point13, point14, true);
                     break;
                 }
                 case DragType.Top:
                 {
                     Point point15 = new Point(rectOccupy.Left, rectOccupy.Top);
                     Point point16 = new Point(rectOccupy.Left, rectOccupy.Top + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point15, point16, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point15, point16, true);
                     point15 = new Point(rectOccupy.Right, rectOccupy.Top + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point15, point16, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point15, point16, true);
                     point16 = new Point(rectOccupy.Right, rectOccupy.Top);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point15, point16, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point15, point16, true);
                     break;
                 }
                 case DragType.Bottom:
                 {
                     Point point17 = new Point(rectOccupy.Left, rectOccupy.Bottom);
                     Point point18 = new Point(rectOccupy.Left, rectOccupy.Bottom + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point17, point18, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point17, point18, true);
                     point17 = new Point(rectOccupy.Right, rectOccupy.Bottom + dy);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point17, point18, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point17, point18, true);
                     point18 = new Point(rectOccupy.Right, rectOccupy.Bottom);
-                    Manager.Instance.Controller.DrawLine(ColorDefine.Rectangle, point17, point18, true, GdiScence.Cache);
+                    controller.DrawLine(ColorDefine.Rectangle, point17, point18, true);
                     break;
                 }
                 case DragType.In:
                 {
                     // For a move, the whole frame is drawn shifted by the drag distance.
                     Rectangle rect = D2DTools.AddXY(rectOccupy, dx, dy);
-                    Manager.Instance.Controller.DrawRectangle(ColorDefine.Rectangle, rect, true, GdiScence.Cache);
+                    controller.DrawRectangle(ColorDefine.Rectangle, rect, true);
                     break;
                 }
             }
@@ -406,7 +406,7 @@ namespace Obremex.LuckyDraw
         {
             base.IsPreDrag = false;
             base.IsDraging = false;
-            Point mousePoint = Manager.Instance.MousePoint;
+            Point mousePoint = Global.uiManager.MousePoint;
             // Keeps the old margins so they can be put back if the result is too small.
             int spaceLeft = this.SpaceLeft;
             int spaceTop = this.SpaceTop;
@@ -472,7 +472,7 @@ namespace Obremex.LuckyDraw
             }
             else
             {
-                SchemaManager.Instance.CurrentSchema.Save();
+                Global.CurSchema.Save();
             }
         }
 

@@ -8,6 +8,7 @@ using System.Data;
 using System.Diagnostics;
 using System.Text;
 using System.Windows.Forms;
+using Log = Obremex.CommonLib.App.Log;
 
 namespace Obremex.LuckyDraw
 {
@@ -264,7 +265,7 @@ namespace Obremex.LuckyDraw
         /// </summary>
         public void ExportResult(string format, bool isOpen)
         {
-            List<Log> logs = BLL.Log.query(LogType.Result);
+            List<Model.Log> logs = BLL.Log.query(LogType.Result);
             if (logs.Count == 0)
             {
                 MessageBox.Show("尚未生成结果");

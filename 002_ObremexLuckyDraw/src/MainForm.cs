@@ -4,6 +4,7 @@ using Obremex.LuckyDraw.Model;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Log = Obremex.CommonLib.App.Log;
 
 namespace Obremex.LuckyDraw
 {
@@ -32,6 +33,11 @@ namespace Obremex.LuckyDraw
         {
             get { return Global.uiManager; }
         }
+
+        /// <summary>
+        /// Set by the console's update check: the new version is fetched once this window closes.
+        /// </summary>
+        public bool isLaunchUpdate { get; set; }
 
         public MainForm()
         {
@@ -151,6 +157,46 @@ namespace Obremex.LuckyDraw
                 return;
             }
             base.WndProc(ref m);
+        }
+
+        private void MainForm_MouseMove(object sender, MouseEventArgs e)
+        {
+            Global.uiManager.MousePoint = Control.MousePosition;
+            Schema.Schema schema = Global.CurSchema;
+            if (schema != null && Global.uiManager.IsDesignMode && schema.CurDragObject == null)
+                this.Cursor = schema.CheckCursor(Control.MousePosition);
+        }
+
+        /// <summary>
+        /// In design mode a press picks the area under the mouse to drag or resize; otherwise a left
+        /// click on the state button steps the draw.
+        /// </summary>
+        private void MainForm_MouseDown(object sender, MouseEventArgs e)
+        {
+            Schema.Schema schema = Global.CurSchema;
+            if (schema == null || e.Button != MouseButtons.Left)
+                return;
+            Global.uiManager.MousePoint = Control.MousePosition;
+            if (Global.uiManager.IsDesignMode)
+            {
+                schema.CurDragObject = schema.GetActiveDragObject(Control.MousePosition);
+                if (schema.CurDragObject != null)
+                    schema.CurDragObject.PreDrag(e.Location, 5);
+            }
+            else if (!Global.schemaManager.IsShowResult && schema.Button.Layout.IsShow && schema.IsInButton(e.Location))
+            {
+                SwitchScroll();
+            }
+        }
+
+        private void MainForm_MouseUp(object sender, MouseEventArgs e)
+        {
+            Schema.Schema schema = Global.CurSchema;
+            if (schema == null || schema.CurDragObject == null)
+                return;
+            Global.uiManager.MousePoint = Control.MousePosition;
+            schema.CurDragObject.EndDrag();
+            schema.CurDragObject = null;
         }
 
         private void MainForm_KeyDown(object sender, KeyEventArgs e)

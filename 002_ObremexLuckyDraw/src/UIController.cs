@@ -4,12 +4,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using SharpDX.Direct2D1;
 using SharpDX.DirectWrite;
-using SharpDX.Multimedia;
 using Obremex.LuckyDraw.Model;
 using SharpDX.Mathematics.Interop;
 using SharpDX;
 using SharpDX.WIC;
-using Ellipse = SharpDX.Direct2D1.Ellipse;
 using Obremex.CommonLib.Model;
 using Obremex.CommonLib;
 

@@ -1,4 +1,5 @@
 using System;
+using CommonLib = Obremex.CommonLib;
 using System.Collections;
 using System.Collections.Generic;
 

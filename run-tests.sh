@@ -7,7 +7,8 @@ dotnet build tests/LuckyDraw.Tests/LuckyDraw.Tests.csproj -nologo -v q
 out=tests/LuckyDraw.Tests/bin/Debug
 # The program finds its database, schemes and settings beside the entry program
 # (Application.StartupPath), so the runner runs from the test output folder.
-cp -r ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/. "$out/"
+packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+cp -r "$packages/xunit.runner.console/2.9.3/tools/net48/." "$out/"
 cd "$out"
 rm -rf database log config.ini result.cache 中奖结果 test.tmp
 set +e

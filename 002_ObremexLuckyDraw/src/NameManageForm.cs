@@ -158,9 +158,7 @@ namespace Obremex.LuckyDraw
                 : string.Format("导入的名单将替换{0}，是否继续？", CurrentGroupText);
             if (MessageBox.Show(question, Text, MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
-            if (!NameManager.ImportExcelNamesToDB(ofd.FileName, groupId))
-                MessageBox.Show("导入失败");
-            Changed();
+            SaveImported(NameManager.LoadNamesFromExcel(ofd.FileName, groupId), groupId);
         }
 
         private void btnImportTxt_Click(object sender, EventArgs e)
@@ -183,16 +181,36 @@ namespace Obremex.LuckyDraw
                 return list;
             });
             wait.ShowDialog(this);
-            List<LuckyName> loaded = wait.OutputParam as List<LuckyName>;
+            if (repeatNames.Count > 0)
+                MessageBox.Show(string.Format("有{0}个重复的名字未导入", repeatNames.Count));
+            SaveImported(wait.OutputParam as List<LuckyName>, groupId);
+        }
 
-            if (loaded == null || loaded.Count == 0)
+        /// <summary>
+        /// Saving replaces the group's names (all names for -1; nothing for -99), so a list that
+        /// could not be read leaves the group as it was.
+        /// </summary>
+        private void SaveImported(List<LuckyName> list, int groupId)
+        {
+            if (list == null || list.Count == 0)
             {
                 MessageBox.Show("未读取到名单");
                 return;
             }
-            if (repeatNames.Count > 0)
-                MessageBox.Show(string.Format("有{0}个重复的名字未导入", repeatNames.Count));
-            if (!NameManager.SaveNamesToDB(loaded, groupId))
+            // A trial keeps 30 names in all: the loaders cap one file, and the other groups count too.
+            if (!Global.Instance.IsReg("All"))
+            {
+                int room = 30 - (BLL.LuckyName.get_all_count() - (groupId == -99 ? 0 : names.Count));
+                if (list.Count > room)
+                {
+                    room = Math.Max(room, 0);
+                    MessageBox.Show(string.Format("试用版本最多允许30位参与者，本次仅导入{0}名。", room));
+                    list = list.GetRange(0, room);
+                    if (room == 0)
+                        return;
+                }
+            }
+            if (!NameManager.SaveNamesToDB(list, groupId))
                 MessageBox.Show("导入失败");
             Changed();
         }

@@ -37,6 +37,9 @@ namespace Obremex.LuckyDraw
             // Windows 窗体设计器支持所必需的
             //
             InitializeComponent();
+            // Keeps the toolbar from adding its own taskbar button. Set before the window exists:
+            // changing it later makes a new window and leaves the old one standing under Mono.
+            this.ShowInTaskbar = false;
         }
 
         private void btnExitDesignMode_Click(object sender, EventArgs e)
@@ -85,6 +88,9 @@ namespace Obremex.LuckyDraw
             // 884-401-10 = 473.
             lblTrialTip.Text = text;
             lblTrialTip.Left = btnBuyForm.Left - lblTrialTip.Width - 10;
+            // A long tip reaches over the buttons on its left; it stays behind them so they can
+            // still be clicked.
+            lblTrialTip.SendToBack();
         }
         private void btnBaseSetting_Click(object sender, EventArgs e)
         {
@@ -98,8 +104,6 @@ namespace Obremex.LuckyDraw
 
         private void DesignForm_Load(object sender, EventArgs e)
         {
-            // Keeps the toolbar from adding its own taskbar button.
-            this.ShowInTaskbar = false;
             update_ui();
         }
 

@@ -98,9 +98,7 @@ namespace Obremex.LuckyDraw
             {
                 return DragType.RightBottom;
             }
-            // This zone and the Right strip start at Top without subtracting offset, so they reach
-            // offset pixels lower than the other zones.
-            Rectangle rectangle5 = new Rectangle(rectOccupy.Right - offset, rectOccupy.Top, width, height);
+            Rectangle rectangle5 = new Rectangle(rectOccupy.Right - offset, rectOccupy.Top - offset, width, height);
             if (GdiTools.IsIn(point, rectangle5))
             {
                 return DragType.RightTop;
@@ -112,9 +110,8 @@ namespace Obremex.LuckyDraw
             {
                 return DragType.Left;
             }
-            // Bottom strip starts at Left + offset; its width is taken from Right - offset, an
-            // absolute coordinate, not from the frame's width.
-            Rectangle rectangle7 = new Rectangle(rectOccupy.Left + offset, rectOccupy.Bottom - offset, rectOccupy.Right - offset, height);
+            // Bottom strip runs from Left + offset to the right edge.
+            Rectangle rectangle7 = new Rectangle(rectOccupy.Left + offset, rectOccupy.Bottom - offset, rectOccupy.Width - offset, height);
             if (GdiTools.IsIn(point, rectangle7))
             {
                 return DragType.Bottom;
@@ -124,8 +121,8 @@ namespace Obremex.LuckyDraw
             {
                 return DragType.Right;
             }
-            // Top strip's width is likewise taken from Right, not from the frame's width.
-            Rectangle rectangle9 = new Rectangle(rectOccupy.Left, rectOccupy.Top - offset, rectOccupy.Right, height);
+            // Top strip spans the frame's width.
+            Rectangle rectangle9 = new Rectangle(rectOccupy.Left, rectOccupy.Top - offset, rectOccupy.Width, height);
             if (GdiTools.IsIn(point, rectangle9))
             {
                 return DragType.Top;

@@ -163,8 +163,8 @@ namespace Obremex.LuckyDraw
         {
             Global.uiManager.MousePoint = Control.MousePosition;
             Schema.Schema schema = Global.CurSchema;
-            if (schema != null && Global.uiManager.IsDesignMode && schema.CurDragObject == null)
-                this.Cursor = schema.CheckCursor(Control.MousePosition);
+            if (schema != null && schema.CurDragObject == null)
+                this.Cursor = Global.uiManager.IsDesignMode ? schema.CheckCursor(Control.MousePosition) : Cursors.Default;
         }
 
         /// <summary>
@@ -181,7 +181,7 @@ namespace Obremex.LuckyDraw
             {
                 schema.CurDragObject = schema.GetActiveDragObject(Control.MousePosition);
                 if (schema.CurDragObject != null)
-                    schema.CurDragObject.PreDrag(e.Location, 5);
+                    schema.CurDragObject.PreDrag(Control.MousePosition, 5);
             }
             else if (!Global.schemaManager.IsShowResult && schema.Button.Layout.IsShow && schema.IsInButton(e.Location))
             {

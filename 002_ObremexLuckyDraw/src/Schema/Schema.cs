@@ -85,31 +85,26 @@ namespace Obremex.LuckyDraw.Schema
         /// <param name="ptMouse"></param>
         public Cursor CheckCursor(Point ptMouse)
         {
-            // The mouse point arrives in screen coordinates. It is shifted to canvas coordinates:
-            // against the screen under the pointer in full screen, or against the window bounds
-            // otherwise. All layout rectangles are in canvas coordinates.
-            if (Global.schemaManager.IsFullScreen)
+            // The mouse point arrives in screen coordinates; GetDragType tells which part of which
+            // area a press there would grab, so the cursor shows what the drag will do.
+            switch (GetDragType(ptMouse))
             {
-                Screen screen = Screen.FromPoint(ptMouse);
-                ptMouse.X = ptMouse.X - screen.Bounds.X;
-                ptMouse.Y = ptMouse.Y - screen.Bounds.Y;
+                case DragType.Left:
+                case DragType.Right:
+                    return Cursors.SizeWE;
+                case DragType.Top:
+                case DragType.Bottom:
+                    return Cursors.SizeNS;
+                case DragType.LeftTop:
+                case DragType.RightBottom:
+                    return Cursors.SizeNWSE;
+                case DragType.RightTop:
+                case DragType.LeftBottom:
+                    return Cursors.SizeNESW;
+                case DragType.In:
+                    return Cursors.SizeAll;
             }
-            else
-            {
-                ptMouse.X = ptMouse.X - (int)Global.schemaManager.Bounds.Left;
-                ptMouse.Y = ptMouse.Y - (int)Global.schemaManager.Bounds.Top;
-            }
-
-            // Only the title area can show a resize cursor here. Everywhere else the arrow cursor
-            // is shown.
-            if (GdiTools.IsIn(ptMouse, this.Title.Layout.RectOccupy,1))
-            {
-                return GetCursor(ptMouse, this.Title.Layout.RectOccupy,1);
-            }
-            else
-            {
-                return Cursors.Arrow;
-            }
+            return Cursors.Arrow;
         }
 
         /// <summary>
@@ -125,10 +120,10 @@ namespace Obremex.LuckyDraw.Schema
             Rectangle rectRight = new Rectangle(rect.Right - 1, rect.Top, 1 + offset * 2, rect.Height);
             if (GdiTools.IsIn(point, rectRight))
                 return Cursors.SizeWE;
-            Rectangle rectTop = new Rectangle(rect.Left, rect.Top - 1, rect.Right, 1 + offset * 2);
+            Rectangle rectTop = new Rectangle(rect.Left, rect.Top - 1, rect.Width, 1 + offset * 2);
             if (GdiTools.IsIn(point, rectTop))
                 return Cursors.SizeNS;
-            Rectangle rectBottom = new Rectangle(rect.Left, rect.Bottom - 1, rect.Right, 1 + offset * 2);
+            Rectangle rectBottom = new Rectangle(rect.Left, rect.Bottom - 1, rect.Width, 1 + offset * 2);
             if (GdiTools.IsIn(point, rectBottom))
                 return Cursors.SizeNS;
             return Cursors.Arrow;
@@ -141,7 +136,7 @@ namespace Obremex.LuckyDraw.Schema
         /// <returns></returns>
         public bool IsOnBorder(Point ptMouse)
         {
-            return false;
+            return GetDragType(ptMouse) > DragType.In;
         }
         #endregion
 
@@ -1026,18 +1021,20 @@ namespace Obremex.LuckyDraw.Schema
         /// <returns></returns>
         public LuckyLayout GetActiveDragObject(Point pos)
         {
-            // Converts the screen point to canvas coordinates, the same way CheckCursor does.
-            if (Global.Instance.managerSchema.IsFullScreen)
+            // The screen point is made relative to the canvas: the screen under the pointer in
+            // full screen, the window's client area otherwise. All layout rectangles are in canvas
+            // coordinates; the area hit keeps the origin so its drag works in screen points.
+            Point origin = Global.schemaManager.IsFullScreen ? Screen.FromPoint(pos).Bounds.Location : Point.Truncate(Global.schemaManager.Bounds.Location);
+            LuckyLayout ll = HitDragObject(new Point(pos.X - origin.X, pos.Y - origin.Y));
+            if (ll != null)
             {
-                Screen screen = Screen.FromPoint(pos);
-                pos.X = pos.X - screen.Bounds.X;
-                pos.Y = pos.Y - screen.Bounds.Y;
+                ll.BasePointDesktop = origin;
             }
-            else
-            {
-                pos.X = pos.X - (int)Global.Instance.managerSchema.Bounds.Left;
-                pos.Y = pos.Y - (int)Global.Instance.managerSchema.Bounds.Top;
-            }
+            return ll;
+        }
+
+        private LuckyLayout HitDragObject(Point pos)
+        {
             // Every listed area is marked inactive before hit testing, so at most the returned
             // area can be flagged active afterwards.
             Global.CurSchema.Title.Layout.IsActive = false;
@@ -1049,6 +1046,8 @@ namespace Obremex.LuckyDraw.Schema
             Global.CurSchema.ScrollArea.Layout.IsActive = false;
             Global.CurSchema.ResultArea.Layout.IsActive = false;
             Global.CurSchema.CustomImage.Layout.IsActive = false;
+            Global.CurSchema.Logo.Layout.IsActive = false;
+            Global.CurSchema.PrizeImage.Layout.IsActive = false;
             // The first area hit wins. Title, subtitle, clock, custom image and logo are tested
             // before the screen-specific areas, so where they overlap those areas take the drag.
             if (Global.CurSchema.Title.Layout.IsIn(pos, 1))
@@ -1113,51 +1112,9 @@ namespace Obremex.LuckyDraw.Schema
         /// <returns></returns>
         public DragType GetDragType(Point pos)
         {
-            DragType dt = DragType.Out;
-            if (Global.CurSchema.Title.Layout.IsIn(pos, 1))
-            {
-                dt = Global.CurSchema.Title.Layout.GetDragType(pos, 5);
-            }
-            else if (Global.CurSchema.SubTitle.Layout.IsIn(pos, 1))
-            {
-                dt = Global.CurSchema.SubTitle.Layout.GetDragType(pos, 5);
-            }
-            else if (Global.CurSchema.TimeArea.Layout.IsIn(pos, 1))
-            {
-                dt = Global.CurSchema.TimeArea.Layout.GetDragType(pos, 5);
-            }
-            else if (Global.CurSchema.CustomImage.Layout.IsIn(pos, 1))
-            {
-                dt = Global.CurSchema.CustomImage.Layout.GetDragType(pos, 5);
-            }
-            else if (Global.schemaManager.IsShowResult)
-            {
-                if (Global.CurSchema.ResultInOverArea.Layout.IsIn(pos, 1))
-                {
-                    dt = Global.CurSchema.ResultInOverArea.Layout.GetDragType(pos, 5);
-                }
-            }
-            else if (Global.CurSchema.LuckyItemTitle.Layout.IsIn(pos, 1))
-            {
-                dt = Global.CurSchema.LuckyItemTitle.Layout.GetDragType(pos, 5);
-            }
-            else if (Global.CurSchema.ScrollArea.Layout.IsIn(pos, 1))
-            {
-                dt = Global.CurSchema.ScrollArea.Layout.GetDragType(pos, 5);
-            }
-            else if (Global.CurSchema.ResultArea.Layout.IsIn(pos, 1))
-            {
-                dt = Global.CurSchema.ResultArea.Layout.GetDragType(pos, 5);
-            }
-            else if (Global.CurSchema.Button.Layout.IsIn(pos, 1))
-            {
-                dt = Global.CurSchema.Button.Layout.GetDragType(pos, 5);
-            }
-            else if (Global.CurSchema.Logo.Layout.IsIn(pos, 1))
-            {
-                dt = Global.CurSchema.Logo.Layout.GetDragType(pos, 5);
-            }
-            return dt;
+            // pos is a screen point; the area is picked as a press would pick it.
+            LuckyLayout ll = GetActiveDragObject(pos);
+            return ll == null ? DragType.Out : ll.GetDragType(pos, 5);
         }
 
         /// <summary>
@@ -1768,8 +1725,10 @@ namespace Obremex.LuckyDraw.Schema
         public bool Save()
         {
             // Saves over the schema file named by the "LastSchema" config value in the Schema
-            // folder beside the executable.
+            // folder beside the executable, or over the file it was loaded from when none is set.
             string schemaName = Obremex.CommonLib.App.Global.config.getValue("LastSchema");
+            if (string.IsNullOrEmpty(schemaName))
+                schemaName = Global.CurSchema.Name;
             string path = string.Format("{0}\\Schema\\{1}", Application.StartupPath, schemaName);
             // Writes Global.CurSchema, not necessarily this instance.
             return Global.CurSchema.SaveToXml(path);

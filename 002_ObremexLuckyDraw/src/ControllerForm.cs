@@ -26,6 +26,9 @@ namespace Obremex.LuckyDraw
 		public ControllerForm()
 		{
 			InitializeComponent();
+			// Set before the window exists: set in Load it makes a new window and Mono leaves the
+			// first one on screen.
+			ShowInTaskbar = false;
 		}
 
 		private void cbxMusicPause_CheckedChanged(object sender, EventArgs e)
@@ -57,7 +60,6 @@ namespace Obremex.LuckyDraw
 			{
 				tsmiOfflineActivate.Visible = true;
 			}
-			ShowInTaskbar = false;
 			// Setting Value in code does not raise Scroll, so loading the current volume does not
 			// write it back to config.
 			tbVolume.Value = Mp3Manager.Instance.GetVolume();
@@ -196,7 +198,7 @@ namespace Obremex.LuckyDraw
 			// The file is opened only if it exists, which covers a failed write.
 			if (System.IO.File.Exists(filePath))
 			{
-				Process.Start(filePath);
+				MainForm.Open(filePath);
 			}
 			else
 			{
@@ -266,12 +268,12 @@ namespace Obremex.LuckyDraw
 
 		private void tsmiWebsite_Click(object sender, EventArgs e)
 		{
-			Process.Start(string.Format("http://{0}", Obremex.CommonLib.App.Global.OfficalDomain));
+			MainForm.Open(string.Format("http://{0}", Obremex.CommonLib.App.Global.OfficalDomain));
 		}
 
 		private void tsmiOpenAppFolder_Click(object sender, EventArgs e)
 		{
-			Process.Start(Application.StartupPath);
+			MainForm.Open(Application.StartupPath);
 		}
 
 		private void tsmiModifyPassword_Click(object sender, EventArgs e)
@@ -491,7 +493,7 @@ namespace Obremex.LuckyDraw
 			// If the tutorial document is absent, the click does nothing.
 			if (System.IO.File.Exists(filePath))
 			{
-				Process.Start(filePath);
+				MainForm.Open(filePath);
 			}
 		}
 
@@ -514,7 +516,7 @@ namespace Obremex.LuckyDraw
 
 		private void tsmiTaobaoBuy_Click(object sender, EventArgs e)
 		{
-			Process.Start("https://shop.example/");
+			MainForm.Open("https://shop.example/");
 		}
 
 		private void tsmiWebBuy_Click(object sender, EventArgs e)
@@ -529,7 +531,7 @@ namespace Obremex.LuckyDraw
 
 		private void tsmiMemberCenter_Click(object sender, EventArgs e)
 		{
-			Process.Start(Obremex.CommonLib.App.Global.OfficalWebsite + "/member/");
+			MainForm.Open(Obremex.CommonLib.App.Global.OfficalWebsite + "/member/");
 		}
 
 		private void ControllerForm_Activated(object sender, EventArgs e)
@@ -580,7 +582,7 @@ namespace Obremex.LuckyDraw
 			ModifyPasswordForm form = new ModifyPasswordForm();
 			if (form.ShowDialog() == DialogResult.OK)
 			{
-				Obremex.CommonLib.App.Global.config.setValue("SettingPassword", form.Password, false);
+				Obremex.CommonLib.App.Global.config.setValue("SettingPassword", form.Password, true);
 				MessageBox.Show("密码设置成功");
 			}
 		}
@@ -591,7 +593,7 @@ namespace Obremex.LuckyDraw
 			string logFile = string.Format("{0}\\log\\{1}.log", Application.StartupPath, DateTime.Now.ToString("yyyyMMdd"));
 			if (System.IO.File.Exists(logFile))
 			{
-				Process.Start(logFile);
+				MainForm.Open(logFile);
 			}
 		}
 
@@ -637,22 +639,22 @@ namespace Obremex.LuckyDraw
 
 		private void 各网站使用教程ToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			Process.Start(Obremex.CommonLib.App.Global.OfficalWebsite + "/LuckyDraw-help.htm");
+			MainForm.Open(Obremex.CommonLib.App.Global.OfficalWebsite + "/LuckyDraw-help.htm");
 		}
 
 		private void 自助答疑ToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			Process.Start(Obremex.CommonLib.App.Global.OfficalWebsite + "/QuestionView.aspx");
+			MainForm.Open(Obremex.CommonLib.App.Global.OfficalWebsite + "/QuestionView.aspx");
 		}
 
 		private void 提交工单ToolStripMenuItem1_Click(object sender, EventArgs e)
 		{
-			Process.Start(Obremex.CommonLib.App.Global.OfficalWebsite + "/member/WorkOrderManage.aspx");
+			MainForm.Open(Obremex.CommonLib.App.Global.OfficalWebsite + "/member/WorkOrderManage.aspx");
 		}
 
 		private void 紧急状况联系我们ToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			Process.Start(Obremex.CommonLib.App.Global.OfficalWebsite + "/contact.htm");
+			MainForm.Open(Obremex.CommonLib.App.Global.OfficalWebsite + "/contact.htm");
 		}
 
 		private void 更多ToolStripMenuItem_DropDownOpening(object sender, EventArgs e)

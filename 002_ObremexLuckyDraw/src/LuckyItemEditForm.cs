@@ -349,6 +349,8 @@ namespace Obremex.LuckyDraw
             dics.Add(new CommonLib.Model.Dictionary() { Name = "无", Value = "" });
             System.IO.DirectoryInfo dir = new System.IO.DirectoryInfo(string.Format("{0}\\Schema\\Images\\Items\\",
                 Application.StartupPath));
+            // Made on first use, so there is a folder to list and to import into.
+            dir.Create();
             foreach (System.IO.FileInfo finfo in dir.GetFiles())
             {
                 // The displayed name and the value are the same file name. loadPreview rebuilds

@@ -131,17 +131,19 @@ namespace Obremex.LuckyDraw
         }
 
         /// <summary>
-        /// Prints the winners of every prize drawn so far.
+        /// Prints every winner drawn so far in one job, on the full-list page.
         /// </summary>
         private void Print()
         {
-            foreach (LuckyResult result in Global.schemaManager.Results)
+            PrintEntity pe = new PrintEntity();
+            pe.goals.AddRange(BLL.Goal.query("", Goal.get_list_status(10), -1));
+            if (pe.goals.Count == 0)
             {
-                PrintEntity pe = new PrintEntity();
-                pe.li = result.LuckyItem;
-                pe.goals.AddRange(result.LuckyMans);
-                PrintManager.Instance.caches.Enqueue(DateTime.Now.Ticks.ToString() + pe.li.Number, pe);
+                MessageBox.Show("尚未生成结果");
+                return;
             }
+            PrintManager.Instance.isManual = true;
+            PrintManager.Instance.caches.Enqueue(DateTime.Now.Ticks.ToString(), pe);
         }
 
         /// <summary>
@@ -180,12 +182,9 @@ namespace Obremex.LuckyDraw
             LuckyItem li = SelectLuckyItem("请选择要显示结果的奖项", x => x.DidCount > 0);
             if (li == null)
                 return;
+            // The scene reads the winners of each listed prize from the database.
             Global.schemaManager.NewResultScene.ShowResults.Clear();
-            foreach (LuckyResult result in Global.schemaManager.Results)
-            {
-                if (result.LuckyItem.Title.Caption == li.Title.Caption)
-                    Global.schemaManager.NewResultScene.ShowResults.Add(result);
-            }
+            Global.schemaManager.NewResultScene.ShowResults.Add(new LuckyResult() { LuckyItem = li });
             Global.schemaManager.NewResultScene.reset();
             Global.schemaManager.IsShowResult = true;
         }
@@ -196,11 +195,16 @@ namespace Obremex.LuckyDraw
         public void add_lucky()
         {
             LuckyItemEditForm form = new LuckyItemEditForm();
-            form.item = new LuckyItem() { IsTemp = true };
+            // The form fills its fields from the item, so the new item starts with its defaults.
+            form.item = new LuckyItem() { IsTemp = true, Type = "Text", LuckyCount = 1, GroupCount = 1, LIShowType = LIShowType.Once };
+            form.SaveAndClose = true;
             if (form.ShowDialog(this) != DialogResult.OK)
                 return;
             form.item.Init();
             Global.CurSchema.LuckyItems.Add(form.item);
+            // After the last prize a press has nothing to step on, so the new prize comes up now.
+            if (Global.CurSchema.CurrentLuckyItem != null && Global.CurSchema.CurrentLuckyItem.Status == LuckyRunStatus.Over)
+                Global.schemaManager.Next();
             TaskManager.Instance.call_update_cache();
         }
 
@@ -214,7 +218,8 @@ namespace Obremex.LuckyDraw
                 return;
             BLL.Goal.clear_prepare(li.Title.Caption);
             li.LuckyCount = li.DidCount;
-            li.Status = LuckyRunStatus.Over;
+            // The prize on screen stops, so the next press steps on from it.
+            li.Status = li == Global.CurSchema.CurrentLuckyItem ? LuckyRunStatus.Stop : LuckyRunStatus.Over;
             TaskManager.Instance.call_update_cache();
         }
 
@@ -234,8 +239,8 @@ namespace Obremex.LuckyDraw
             if (goals.Count == 0 || form.ShowDialog(this) != DialogResult.OK || form.select_index < 0)
                 return;
             Goal man = goals[form.select_index];
-            BLL.Goal.cancel(man);
             BLL.Log.add(LogType.Result, string.Format("{0} 作废: {1}", li.Title.Caption, man.ShowName));
+            BLL.Goal.cancel(man);
             Global.CurSchema.ResetResult(true);
         }
 
@@ -312,7 +317,23 @@ namespace Obremex.LuckyDraw
                 return;
             }
             if (isOpen)
-                Process.Start(Global.Instance.ResultFolder);
+                Open(Global.Instance.ResultFolder);
+        }
+
+        /// <summary>
+        /// Opens a file, folder or page with the system's viewer; where there is none, says so.
+        /// </summary>
+        internal static void Open(string target)
+        {
+            try
+            {
+                Process.Start(target);
+            }
+            catch (Exception ex)
+            {
+                Log.OutputException(ex);
+                MessageBox.Show("无法打开：" + target);
+            }
         }
 
         /// <summary>

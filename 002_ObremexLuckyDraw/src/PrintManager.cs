@@ -113,8 +113,9 @@ namespace Obremex.LuckyDraw
         public void DoPrint(PrintEntity pe)
         {
             // Row and page state are fields shared with the page handlers, so each print resets
-            // the row. Page numbering is not reset and keeps counting across jobs.
+            // them.
             _curRow = 0;
+            _curPage = 1;
             _pe = pe;
 
             PrintDocument documentToPrint = new PrintDocument();

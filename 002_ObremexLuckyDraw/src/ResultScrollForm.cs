@@ -40,11 +40,25 @@ namespace Obremex.LuckyDraw {
         /// </summary>
         private void ResultScrollForm_Load(object sender, EventArgs e) {
             this.lra = Global.CurSchema.ResultArea.Clone();
-            Global.CurSchema.eventUI += new Schema.Schema.Handler(CurSchema_eventUI);
-            CurSchema_eventUI("settting.changed");
+            follow_schema();
 
             timerMonitor.Interval = 10;
             timerMonitor.Start();
+        }
+
+        private Schema.Schema schema;
+        /// <summary>
+        /// Listens to the scheme on screen. A reset or a scheme switch loads a new one, which is
+        /// then followed and its results loaded.
+        /// </summary>
+        private void follow_schema() {
+            if(schema == Global.CurSchema)
+                return;
+            if(schema != null)
+                schema.eventUI -= CurSchema_eventUI;
+            schema = Global.CurSchema;
+            schema.eventUI += CurSchema_eventUI;
+            CurSchema_eventUI("settting.changed");
         }
         private void panelResult_Paint(object sender, PaintEventArgs e) {
             this.redraw();
@@ -134,6 +148,7 @@ namespace Obremex.LuckyDraw {
 
 
         private void timerMonitor_Tick(object sender, EventArgs e) {
+            follow_schema();
             this.redraw();
         }
 
@@ -264,8 +279,8 @@ namespace Obremex.LuckyDraw {
 
         private void ResultScrollForm_FormClosed(object sender, FormClosedEventArgs e) {
             // A new delegate with the same target and method compares equal, so this removes the
-            // Load subscription. The timer is stopped so no redraw runs after closing.
-            Global.CurSchema.eventUI -= new Schema.Schema.Handler(CurSchema_eventUI);
+            // subscription. The timer is stopped so no redraw runs after closing.
+            schema.eventUI -= new Schema.Schema.Handler(CurSchema_eventUI);
             this.timerMonitor.Stop();
         }
 

@@ -18,9 +18,8 @@ namespace Obremex.LuckyDraw
         private void btnSave_Click(object sender, EventArgs e)
         {
 
-            // Matches the selected value against each prize Caption alone, while the Load text
-            // adds prize name and count, so item stays unset unless the list was supplied with
-            // plain captions.
+            // The list values are prize captions, so the selected value finds its prize; a list of
+            // other values (e.g. winners) leaves item unset and the caller reads select_index.
             foreach (LuckyItem li in Global.CurSchema.LuckyItems)
             {
                 string text = string.Format("{0}", li.Title.Caption);
@@ -57,7 +56,7 @@ namespace Obremex.LuckyDraw
                     if (hat.DidCount < hat.LuckyCount)
                     {
                         string text = string.Format("{0} {1} 奖项{2}个", hat.Title.Caption, hat.PrizeName, hat.LuckyCount);
-                        listLuckItems.Add(new  Dictionary (){ Name=text,Value=text});
+                        listLuckItems.Add(new  Dictionary (){ Name=text,Value=hat.Title.Caption});
                     }
                 }
             }

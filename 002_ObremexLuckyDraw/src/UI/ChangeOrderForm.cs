@@ -176,9 +176,9 @@ namespace Obremex.LuckyDraw.UI
 
         private void ChangeOrderForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // A user close only hides the form so it can be shown again; other close reasons (such
-            // as app exit) go through.
-            if (e.CloseReason == CloseReason.UserClosing)
+            // A user close only hides a modeless form so it can be shown again; a dialog closes (Mono
+            // does not end a dialog that hides), as do other close reasons such as app exit.
+            if (e.CloseReason == CloseReason.UserClosing && !Modal)
             {
                 this.Hide();
                 e.Cancel = true;

@@ -131,11 +131,11 @@ namespace Obremex.LuckyDraw
         //保存到当前方案
         bool Save2CurrentSchema()
         {
-            // Copies the form into Global.CurSchema and writes it to the file named by the
-            // "LastSchema" setting. The prize list is cleared and rebuilt from the grid rows in
-            // display order, so grid order becomes prize order, and reordering in the grid reaches
-            // the scheme only here. Returns false at the first invalid row, leaving LuckyItems
-            // with only the rows accepted before it.
+            // Copies the form into Global.CurSchema and writes it through Schema.Save. The prize
+            // list is cleared and rebuilt from the grid rows in display order, so grid order
+            // becomes prize order, and reordering in the grid reaches the scheme only here. Returns
+            // false at the first invalid row, leaving LuckyItems with only the rows accepted
+            // before it.
             Global.CurSchema.IsDescOrder = cbxDescOrder.Checked;
             Global.CurSchema.Title.Caption = tbxTitle.Text;
             Global.CurSchema.SubTitle.Caption = tbxSubTitle.Text;
@@ -176,12 +176,10 @@ namespace Obremex.LuckyDraw
             // The trackbar runs 0–4, matching the five labels used in Reset and
             // tbResultScrollSpeed_Scroll.
             Global.CurSchema.ResultScrollSpeed = tbResultScrollSpeed.Value;
-            // The file written is the one last chosen in cbxSchema; SelectSchema stores that name
-            // under this key.
-            string schema = Obremex.CommonLib.App.Global.config.getValue("LastSchema");
-            string xmlFilePath = $"{Application.StartupPath}\\Schema\\{schema}";
+            // The file written is the one last chosen in cbxSchema (SelectSchema stores that name
+            // under "LastSchema"), or the one loaded when none was chosen yet.
             //写入到文件中
-            return Global.CurSchema.SaveToXml(xmlFilePath);
+            return Global.CurSchema.Save();
         }
 
         /// <summary>
@@ -196,12 +194,13 @@ namespace Obremex.LuckyDraw
 
 
         /// <summary>
-        /// Load fires only on first display; because closing only hides, later showings keep
-        /// whatever the controls already held.
+        /// Runs on every showing (closing only hides), so the form is refilled from the scheme as
+        /// it is then, after a restart or scheme switch loaded new prize objects.
         /// </summary>
         private void SceneSettingForm_Load(object sender, EventArgs e)
         {
-            Reset();
+            if (Visible)
+                Reset();
         }
 
         /// <summary>
@@ -222,6 +221,8 @@ namespace Obremex.LuckyDraw
         {
             List<Obremex.CommonLib.Model.Dictionary> list = new List<Obremex.CommonLib.Model.Dictionary>();
             string bgImageFolder = $"{Application.StartupPath}\\Schema\\Images\\Background\\";
+            // Made on first use, as the Custom folder is, so there is a folder to list.
+            Obremex.CommonLib.IO.Path.createFolder(bgImageFolder);
             DirectoryInfo dir = new DirectoryInfo(bgImageFolder);
             FileInfo[] fileInfoArray = dir.GetFiles();
             foreach (FileInfo file in fileInfoArray)
@@ -252,6 +253,7 @@ namespace Obremex.LuckyDraw
             List<Obremex.CommonLib.Model.Dictionary> list = new List<Obremex.CommonLib.Model.Dictionary>();
             list.Add(new Obremex.CommonLib.Model.Dictionary() { Name = "无", Value = "" });
             string bgImageFolder = $"{Application.StartupPath}\\Schema\\Music\\";
+            Obremex.CommonLib.IO.Path.createFolder(bgImageFolder);
             DirectoryInfo dir = new DirectoryInfo(bgImageFolder);
             FileInfo[] files = dir.GetFiles();
             foreach (FileInfo file in files)
@@ -440,6 +442,8 @@ namespace Obremex.LuckyDraw
             // "LastSchema" holds a file name inside the Schema folder; every file in that folder
             // is listed, whatever its extension.
             string selectedValue = Obremex.CommonLib.App.Global.config.getValue("LastSchema");
+            if (string.IsNullOrEmpty(selectedValue))
+                selectedValue = Global.CurSchema.Name;
             string bgImageFolder = $"{Application.StartupPath}\\Schema\\";
             DirectoryInfo dir = new DirectoryInfo(bgImageFolder);
             FileInfo[] fileInfoArray = dir.GetFiles();
@@ -941,7 +945,7 @@ namespace Obremex.LuckyDraw
                         // this path, 4096×2048 does not.
                         ImageHelper.Zoom(oriPath, targetPath, 4096, 0);
                     }
-                    else
+                    else if (size.Width > 0)
                     {
                         // Only this copy branch sets the scheme's image, so a scaled import
                         // appears in the combo without being selected. With several files the last
@@ -966,8 +970,8 @@ namespace Obremex.LuckyDraw
 
                     }
 
-                    // A width of 0 is taken as an unreadable image; the message comes after the
-                    // copy attempt and the loop moves on to the next file.
+                    // A width of 0 is taken as an unreadable image: it is neither copied nor used,
+                    // since the screen could not draw it, and the loop moves on to the next file.
                     if (size.Width == 0)
                     {
                         MessageBox.Show("图片无法读取，选择其他文件");
@@ -1058,7 +1062,8 @@ namespace Obremex.LuckyDraw
         /// Refused while a current prize is set and results exist, so a running draw is not
         /// replaced. The order matters: the file name is stored under "LastSchema" so later saves
         /// write to it, the resource cache is cleared so nothing built for the old scheme is
-        /// reused, Reset refills this form, then the manager reloads and the main form restarts.
+        /// reused, the manager reloads and the main form restarts, then Reset refills this form
+        /// from the prizes the restart loaded.
         /// </summary>
         void SelectSchema(string SchemaName)
         {
@@ -1072,9 +1077,9 @@ namespace Obremex.LuckyDraw
             Global.schemaManager.CurrentSchema = Schema.Schema.LoadFromXml(xmlFilePath);
             Obremex.CommonLib.App.Global.config.setValue("LastSchema", SchemaName, true);
             ResourceCache.Manager.Clear();
-            Reset();
             Global.schemaManager.ReLoad(SchemaName);
             ParentForm.Restart(false);
+            Reset();
         }
     private void btnActivitySelect_Click(object sender, EventArgs e)
         {
@@ -2474,7 +2479,7 @@ namespace Obremex.LuckyDraw
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "编排抽奖方案";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(SceneSettingForm_FormClosing);
-            this.Load += new System.EventHandler(SceneSettingForm_Load);
+            this.VisibleChanged += new System.EventHandler(SceneSettingForm_Load);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(SceneSettingForm2_KeyDown);
             tabControl1.ResumeLayout(false);
             tabPage4.ResumeLayout(false);

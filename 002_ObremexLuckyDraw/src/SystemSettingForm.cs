@@ -39,6 +39,9 @@ namespace Obremex.LuckyDraw
         {
             // The scroll tip defaults to shown (true) when the setting is absent.
             Obremex.CommonLib.App.Global.config.setBoolValue("IsShowScrollTip", this.cbxIsShowScrollTip.Checked, true);
+            // The draw window reads the tip from the scheme, so it is kept there too.
+            Global.CurSchema.IsShowScrollTip = this.cbxIsShowScrollTip.Checked;
+            Global.CurSchema.Save();
             // The delay is saved from Text rather than SelectedValue, so a value the user typed in
             // is kept as it stands.
             Setting.set_setting("NextDelay", cbxScrollDelay.Text, "");

@@ -49,7 +49,7 @@ namespace Obremex.LuckyDraw.BLL
             }
             else
             {
-                add(model);
+                return add(model);
             }
             return SqlLiteHelper.Instance.executeNonQuery(sql);
         }

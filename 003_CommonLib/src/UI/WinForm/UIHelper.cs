@@ -9,8 +9,10 @@ namespace Obremex.CommonLib.UI.WinForm
     {
         /// <summary>
         /// Lists the files of folder that match filter ("*.mp3;*.wav", "" for all) in the combo
-        /// box (Name and Value are the file name), selects selectedFileName, and only then attaches
-        /// selectedIndexChanged, so binding raises no change. A missing folder gives an empty list.
+        /// box (Name and Value are the file name) and selects selectedFileName. Binding raises no
+        /// change of its own; selectedIndexChanged runs once when selectedFileName is listed, so the
+        /// caller takes up that file (an imported one becomes the choice). A missing folder gives
+        /// an empty list.
         /// </summary>
         public static void BindFolder4ComboBox(ComboBox comboBox, string folder, string filter, EventHandler selectedIndexChanged, string selectedFileName)
         {
@@ -31,6 +33,10 @@ namespace Obremex.CommonLib.UI.WinForm
             comboBox.DisplayMember = "Name";
             comboBox.SelectedValue = selectedFileName ?? "";
             comboBox.SelectedIndexChanged += selectedIndexChanged;
+            if (comboBox.SelectedIndex >= 0)
+            {
+                selectedIndexChanged(comboBox, EventArgs.Empty);
+            }
         }
 
         /// <summary>

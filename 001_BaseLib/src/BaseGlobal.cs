@@ -23,8 +23,6 @@ namespace BaseLib
             get { return Obremex.CommonLib.App.Global.IsDebugMode; }
         }
 
-        public static BaseController UIController { get; set; }
-
         public BaseUIManager managerUI;
         public BaseSchemaManager managerSchema;
 

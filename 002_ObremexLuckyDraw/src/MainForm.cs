@@ -441,8 +441,7 @@ namespace Obremex.LuckyDraw
             TaskManager.Instance.stop();
             PrintManager.Instance.stop();
             Mp3Manager.Instance.Stop();
-            if (!SM.IsFullScreen)
-                save_windows_position();
+            save_windows_position();
             if (isLaunchUpdate)
                 LaunchUpdate();
         }

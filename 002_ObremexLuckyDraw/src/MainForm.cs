@@ -151,8 +151,8 @@ namespace Obremex.LuckyDraw
         {
             if (m.Msg == WM_LUCKY_RESULT)
             {
-                // The winners are out: show them at once, and on the result window if it is open.
-                Global.CurSchema.ResetResult(true);
+                // The winners are out: show them at once. TaskManager refreshes the results once they
+                // are saved.
                 DrawFrame();
                 return;
             }
@@ -161,7 +161,6 @@ namespace Obremex.LuckyDraw
 
         private void MainForm_MouseMove(object sender, MouseEventArgs e)
         {
-            Global.uiManager.MousePoint = Control.MousePosition;
             Schema.Schema schema = Global.CurSchema;
             if (schema != null && schema.CurDragObject == null)
                 this.Cursor = Global.uiManager.IsDesignMode ? schema.CheckCursor(Control.MousePosition) : Cursors.Default;
@@ -290,8 +289,7 @@ namespace Obremex.LuckyDraw
                     // Wait until this round's winners have come out and been saved.
                     if (li.IsGenerateResult || TaskManager.Instance.Action == TaskAction.SaveResult || TaskManager.Instance.isSaving)
                         return;
-                    if (li.IsAppendMode)
-                        li.IsAppendMode = false;
+                    li.IsAppendMode = false;
                     if (li.Luckys.Count >= li.LuckyCount)
                         li.Status = LuckyRunStatus.Over;
                     if (Global.schemaManager.HasNextLuckyItem())

@@ -174,12 +174,7 @@ namespace Obremex.LuckyDraw
             List<LuckyName> repeatNames = new List<LuckyName>();
             WaitForm wait = new WaitForm();
             wait.InputParam1 = ofd.FileName;
-            wait.Begin(form =>
-            {
-                List<LuckyName> list = NameManager.LoadNamesFromTxtFile(form.InputParam1.ToString(), out repeatNames, form.progress, groupId);
-                form.progress.IsOver = true;
-                return list;
-            });
+            wait.Begin(form => NameManager.LoadNamesFromTxtFile(form.InputParam1.ToString(), out repeatNames, form.progress, groupId));
             wait.ShowDialog(this);
             if (repeatNames.Count > 0)
                 MessageBox.Show(string.Format("有{0}个重复的名字未导入", repeatNames.Count));

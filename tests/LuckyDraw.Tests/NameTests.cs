@@ -68,6 +68,25 @@ namespace LuckyDraw.Tests
         }
 
         [Fact]
+        public void TheTrialMessageOfAnImportBehindTheWaitDialogTakesItsAnswer()
+        {
+            string path = Path.Combine(Application.StartupPath, "many.txt");
+            File.WriteAllLines(path, Enumerable.Range(1, 35).Select(i => "名字" + i));
+            List<LuckyName> repeat;
+            Obremex.LuckyDraw.UI.WaitForm wait = new Obremex.LuckyDraw.UI.WaitForm();
+            wait.Begin(form => NameManager.LoadNamesFromTxtFile(path, out repeat, form.progress, 1));
+            // The dialog may show late, as on a busy machine; the reader must wait for it.
+            System.Threading.Thread.Sleep(500);
+            using (MessageBoxCloser closer = MessageBoxCloser.Start())
+            {
+                wait.ShowDialog();
+                Assert.Equal(1, closer.Closed);
+                Assert.Equal(0, closer.Disabled);
+            }
+            Assert.Equal(30, ((List<LuckyName>)wait.OutputParam).Count);
+        }
+
+        [Fact]
         public void ExportedListReadsBack()
         {
             DbFixture.ClearDraw();
@@ -100,6 +119,7 @@ namespace LuckyDraw.Tests
     {
         private readonly Timer timer = new Timer() { Interval = 200 };
         public int Closed;
+        public int Disabled;
 
         public static MessageBoxCloser Start()
         {
@@ -110,6 +130,12 @@ namespace LuckyDraw.Tests
                 {
                     if (form.GetType().Name.Contains("MessageBox"))
                     {
+                        // A box that takes no input is one the user could not answer.
+                        if (!form.Enabled)
+                        {
+                            closer.Disabled++;
+                            form.Enabled = true;
+                        }
                         form.Close();
                         closer.Closed++;
                     }

@@ -56,7 +56,9 @@ namespace Obremex.LuckyDraw.UI
             mtmExecute.AddThread(execute_task, this, 1, null, this);
 
 
-            mtmExecute.Start();
+            // The worker starts once the dialog shows: a message box it opens before the modal
+            // loop has begun would be disabled by ShowDialog and take no input.
+            this.Shown += delegate { mtmExecute.Start(); };
 
             timer1.Start();
         }

@@ -24,7 +24,6 @@ namespace Obremex.LuckyDraw
         private NameManageForm nameForm;
         private ContextMenuStrip cmsMain = new ContextMenuStrip();
         private ToolStripMenuItem tsmiShowTaskBar = new ToolStripMenuItem("显示任务栏");
-        private ContextMenuStrip cmsResultArea = new ContextMenuStrip();
 
         private void InitMenus()
         {
@@ -32,26 +31,26 @@ namespace Obremex.LuckyDraw
             cmsMain.Items.Add(tsmiShowTaskBar);
             cmsMain.Opening += (s, e) => tsmiShowTaskBar.Checked = designForm != null && designForm.Visible;
             this.ContextMenuStrip = cmsMain;
-
-            ToolStripMenuItem tsmiShowAll = new ToolStripMenuItem("显示全部结果") { Name = "tsmiShowAllResults" };
-            tsmiShowAll.Click += (s, e) =>
-            {
-                Global.CurSchema.ResultArea.IsShowAllResults = !Global.CurSchema.ResultArea.IsShowAllResults;
-                Global.CurSchema.Save();
-                Global.CurSchema.ResetResult(true);
-            };
-            cmsResultArea.Opening += (s, e) => tsmiShowAll.Checked = Global.CurSchema.ResultArea.IsShowAllResults;
-            cmsResultArea.Items.Add(tsmiShowAll);
         }
 
         /// <summary>
-        /// The right-click menu of an area; "ResultArea" is the winners area.
+        /// The right-click menu of an area; "ResultArea" is the winners area. That menu is built
+        /// afresh on each call: a results-scroll window takes its items into its own menu.
         /// </summary>
         public ContextMenuStrip getMenu(string name)
         {
             if (name == "ResultArea")
             {
-                ((ToolStripMenuItem)cmsResultArea.Items["tsmiShowAllResults"]).Checked = Global.CurSchema.ResultArea.IsShowAllResults;
+                ToolStripMenuItem tsmiShowAll = new ToolStripMenuItem("显示全部结果") { Name = "tsmiShowAllResults" };
+                tsmiShowAll.Checked = Global.CurSchema.ResultArea.IsShowAllResults;
+                tsmiShowAll.Click += (s, e) =>
+                {
+                    Global.CurSchema.ResultArea.IsShowAllResults = !Global.CurSchema.ResultArea.IsShowAllResults;
+                    Global.CurSchema.Save();
+                    Global.CurSchema.ResetResult(true);
+                };
+                ContextMenuStrip cmsResultArea = new ContextMenuStrip();
+                cmsResultArea.Items.Add(tsmiShowAll);
                 return cmsResultArea;
             }
             return cmsMain;

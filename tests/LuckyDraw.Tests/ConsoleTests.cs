@@ -230,6 +230,39 @@ namespace LuckyDraw.Tests
         }
 
         /// <summary>
+        /// Each results-scroll window opened from the console, also one opened after another was
+        /// closed, switches between this prize's winners and all winners from its right-click menu.
+        /// </summary>
+        [Fact]
+        public void ResultsScrollWindowSwitchesToAllResultsFromItsMenu()
+        {
+            DrawTests.Run(form =>
+            {
+                DrawOne(form);
+                form.DoCmd("Controll");
+                Form console = form.OwnedForms.OfType<ControllerForm>().Single();
+                bool all = Global.CurSchema.ResultArea.IsShowAllResults;
+                for (int i = 0; i < 2; i++)
+                {
+                    ((Button)console.Controls.Find("btnNewResultScreen", true)[0]).PerformClick();
+                    ResultScrollForm screen = console.OwnedForms.OfType<ResultScrollForm>().Single();
+                    typeof(ResultScrollForm).GetMethod("panelResult_MouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(screen, new object[] { screen, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0) });
+                    ContextMenuStrip menu = (ContextMenuStrip)typeof(ResultScrollForm).GetField("cmsMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
+                    ToolStripItem showAll = menu.Items["tsmiShowAllResults"];
+                    Assert.Equal("显示全部结果", showAll.Text);
+                    Assert.True(showAll.Visible);
+                    showAll.PerformClick();
+                    Assert.Equal(!all, Global.CurSchema.ResultArea.IsShowAllResults);
+                    showAll.PerformClick();
+                    Assert.Equal(all, Global.CurSchema.ResultArea.IsShowAllResults);
+                    menu.Items["close"].PerformClick();
+                    DrawTests.Pump(() => screen.IsDisposed);
+                }
+            });
+        }
+
+        /// <summary>
         /// Sets the settings password from the console, then opens a settings window with the
         /// password given: the right one opens it, a wrong one is refused.
         /// </summary>

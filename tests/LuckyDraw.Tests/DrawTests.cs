@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Obremex.LuckyDraw;
@@ -110,6 +111,55 @@ namespace LuckyDraw.Tests
                 Assert.Equal(3, Global.schemaManager.Results.Count);
                 Assert.All(Global.CurSchema.LuckyItems, li => Assert.Equal(li.LuckyCount, li.Luckys.Count));
             }, false);
+        }
+
+        [Fact]
+        public void AGroupPrizeResumesAtTheRoundWhereTheDrawStopped()
+        {
+            // The last prize, 三等奖 (3 places), is drawn in 2 rounds: 2 names, then 1.
+            Obremex.CommonLib.App.Global.config.setValue("LastSchema", "", true);
+            string file = Path.Combine(Application.StartupPath, "Schema", "系统默认.xml");
+            string sample = File.ReadAllText(Path.Combine(Application.StartupPath, "Schema", "Sample.xml"));
+            File.WriteAllText(file, Regex.Replace(sample, "(LuckyCount=\"3\".*?)GroupCount=\"1\"", "$1GroupCount=\"2\""));
+            try
+            {
+                Run(form =>
+                {
+                    Key(form, Keys.Space);
+                    for (int round = 0; round < 3; round++)
+                    {
+                        LuckyItem li = Global.CurSchema.CurrentLuckyItem;
+                        Key(form, Keys.Space);
+                        Key(form, Keys.Space);
+                        Pump(() => !li.IsGenerateResult && TaskManager.Instance.Action == TaskAction.None && !TaskManager.Instance.isSaving);
+                        if (round < 2)
+                            Key(form, Keys.Next);
+                    }
+                    Assert.Equal(2, Global.CurSchema.LuckyItems[2].Luckys.Count);
+                });
+                // A restart reads result.cache: the prize waits at its second round.
+                Run(form =>
+                {
+                    LuckyItem li = Global.CurSchema.CurrentLuckyItem;
+                    Assert.Same(Global.CurSchema.LuckyItems[2], li);
+                    Assert.Equal(2, li.Luckys.Count);
+                    Assert.Equal(3, Global.schemaManager.Results.Count);
+                    Key(form, Keys.Space);
+                    Assert.Equal(LuckyRunStatus.Running, li.Status);
+                    Assert.Equal(1, li.CurLuckyCount);
+                    Key(form, Keys.Space);
+                    Pump(() => li.Luckys.Count == 3 && !li.IsGenerateResult && TaskManager.Instance.Action == TaskAction.None && !TaskManager.Instance.isSaving);
+                    var winners = Obremex.LuckyDraw.BLL.Goal.query_all().Where(g => g.Status == GoalStatus.New).Select(g => g.NameId).ToList();
+                    Assert.Equal(6, winners.Distinct().Count());
+                    Assert.Equal(3, Obremex.LuckyDraw.BLL.Goal.query("三等奖", Goal.get_list_status(10), -1).Count);
+                    Cache cache = Newtonsoft.Json.JsonConvert.DeserializeObject<Cache>(File.ReadAllText(Global.Instance.ResultCacheFile));
+                    Assert.Equal(3, cache.LuckyItems[2].Luckys.Count);
+                }, false);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
 
         [Fact]

@@ -1575,6 +1575,7 @@ namespace Obremex.LuckyDraw.Schema
                         // doubles the winners.
                         if (cacheItem.Title.Caption == item.Title.Caption)
                         {
+                            item.Init();
                             item.Status = cacheItem.Status;
                             item.Luckys.AddRange(cacheItem.Luckys);
                             item.cur_batch_index = cacheItem.cur_batch_index;

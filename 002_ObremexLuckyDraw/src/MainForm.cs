@@ -3,6 +3,7 @@ using Obremex.CommonLib.App;
 using Obremex.LuckyDraw.Model;
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Log = Obremex.CommonLib.App.Log;
 
@@ -208,6 +209,11 @@ namespace Obremex.LuckyDraw
         /// </summary>
         public void KeyEvent(KeyEventArgs e)
         {
+            // A key typed into a text box (the scheme editor and the console forward their keys
+            // here) is text; only shortcuts with Ctrl or Alt act on the draw from there.
+            if (!e.Control && !e.Alt
+                && Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.ActiveControl is TextBoxBase && f.ActiveControl.Focused))
+                return;
             ShortKey sk = BLL.ShortKey.query_by_keycode(e.KeyCode.ToString(), e.Control, e.Alt, e.Shift);
             if (sk == null)
             {
@@ -260,8 +266,10 @@ namespace Obremex.LuckyDraw
         /// </summary>
         public void SwitchScroll()
         {
+            // Until the user saves a delay, the 3 seconds that the system settings window shows.
+            string nextDelay = BaseLib.BLL.Setting.get_setting_value("NextDelay");
             int delay;
-            int.TryParse(BaseLib.BLL.Setting.get_setting_value("NextDelay"), out delay);
+            int.TryParse(string.IsNullOrEmpty(nextDelay) ? "3" : nextDelay, out delay);
             if ((DateTime.Now - lastSwitchTime).TotalSeconds < delay)
                 return;
             lastSwitchTime = DateTime.Now;

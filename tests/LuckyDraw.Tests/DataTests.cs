@@ -20,6 +20,8 @@ namespace LuckyDraw.Tests
         {
             Assert.True(DBController.connect_db());
             Obremex.CommonLib.App.Global.config.loadConfig();
+            // The tests step the draw faster than the 3 seconds a fresh copy waits between presses.
+            BaseLib.BLL.Setting.set_setting("NextDelay", "0", "");
         }
 
         public static void ClearDraw()

@@ -168,18 +168,17 @@ namespace LuckyDraw.Tests
             Run(form =>
             {
                 Key(form, Keys.Space);
-                Key(form, Keys.Space);
                 LuckyItem li = Global.CurSchema.CurrentLuckyItem;
+                // A fresh copy, with no delay saved, waits 3 seconds between two presses.
+                BaseLib.BLL.Setting.set_setting("NextDelay", "", "");
+                Key(form, Keys.Space);
+                Assert.Equal(LuckyRunStatus.Plan, li.Status);
+                BaseLib.BLL.Setting.set_setting("NextDelay", "0", "");
+                Key(form, Keys.Space);
                 Assert.Equal(LuckyRunStatus.Running, li.Status);
                 Key(form, Keys.Return);
                 Assert.Equal(LuckyRunStatus.Stop, li.Status);
                 Pump(() => li.Luckys.Count == li.LuckyCount && Global.schemaManager.Results.Count == 1 && !TaskManager.Instance.isSaving);
-
-                BaseLib.BLL.Setting.set_setting("NextDelay", "30", "");
-                Key(form, Keys.Space);
-                Key(form, Keys.Space);
-                Assert.Same(li, Global.CurSchema.CurrentLuckyItem);
-                BaseLib.BLL.Setting.set_setting("NextDelay", "0", "");
                 Key(form, Keys.Space);
                 Assert.NotSame(li, Global.CurSchema.CurrentLuckyItem);
             });

@@ -184,6 +184,26 @@ namespace LuckyDraw.Tests
             });
         }
 
+        /// <summary>
+        /// The editor forwards its keys to the draw window: at Launch, a space typed into its title
+        /// box is text, while its Ctrl shortcuts still act.
+        /// </summary>
+        [Fact]
+        public void KeysTypedIntoTheEditorAreTextWhileItsShortcutsStillAct()
+        {
+            Editor((editor, dgv) =>
+            {
+                TextBox title = F<TextBox>(editor, "tbxTitle");
+                F<TabControl>(editor, "tabControl1").SelectedTab = (TabPage)title.Parent;
+                title.Focus();
+                Assert.True(title.Focused);
+                editor.KeyEvent(new KeyEventArgs(Keys.Space));
+                Assert.Null(Global.CurSchema.CurrentLuckyItem);
+                editor.KeyEvent(new KeyEventArgs(Keys.Control | Keys.Q));
+                Assert.True(Global.Instance.mainForm.OwnedForms.OfType<ControllerForm>().Single().Visible);
+            });
+        }
+
         [Fact]
         public void ShortcutKeyChangedInSystemSettingsThenDrivesKeyEvent()
         {
@@ -202,6 +222,8 @@ namespace LuckyDraw.Tests
                         Call(settings, press.Item1 + "_KeyUp", box, new KeyEventArgs(press.Item2));
                         Assert.Equal(press.Item2.ToString(), box.Text);
                     }
+                    // The keys are then pressed on the draw window.
+                    settings.Close();
                     form.KeyEvent(new KeyEventArgs(Keys.Space));
                     Assert.Null(Global.CurSchema.CurrentLuckyItem);
                     form.KeyEvent(new KeyEventArgs(Keys.B));

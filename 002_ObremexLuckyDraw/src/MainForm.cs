@@ -266,10 +266,10 @@ namespace Obremex.LuckyDraw
         /// </summary>
         public void SwitchScroll()
         {
-            // Until the user saves a delay, the 3 seconds that the system settings window shows.
+            // Until the user saves a delay, the default that the system settings window shows.
             string nextDelay = BaseLib.BLL.Setting.get_setting_value("NextDelay");
             int delay;
-            int.TryParse(string.IsNullOrEmpty(nextDelay) ? "3" : nextDelay, out delay);
+            int.TryParse(string.IsNullOrEmpty(nextDelay) ? SystemSettingForm.DefaultNextDelay : nextDelay, out delay);
             if ((DateTime.Now - lastSwitchTime).TotalSeconds < delay)
                 return;
             lastSwitchTime = DateTime.Now;

@@ -16,6 +16,12 @@ namespace Obremex.LuckyDraw
     public partial class SystemSettingForm : Form
     {
         /// <summary>
+        /// Seconds between two draw steps until the user saves a NextDelay; the draw window reads
+        /// the same default.
+        /// </summary>
+        public const string DefaultNextDelay = "3";
+
+        /// <summary>
         /// This field is shared by all shortcut boxes. Each KeyDown refills it through convert2Key,
         /// and the following KeyUp saves it through save_short_key, so the pair must stay in that
         /// order for the same box.
@@ -120,7 +126,7 @@ namespace Obremex.LuckyDraw
             // A missing or empty NextDelay falls back to 3 seconds.
             if (string.IsNullOrEmpty(SScreenDelay))
             {
-                SScreenDelay = "3";
+                SScreenDelay = DefaultNextDelay;
             }
             List<Dictionary> list2 = new List<Dictionary>();
             list2.Add(new Dictionary() { Name = "1", Value = "1" });

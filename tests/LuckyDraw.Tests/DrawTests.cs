@@ -47,6 +47,9 @@ namespace LuckyDraw.Tests
             }
             finally
             {
+                // The worker takes the last step's cache update before the window stops it; taken
+                // later, it would write this draw over the next test's fresh start.
+                Pump(() => TaskManager.Instance.Action == TaskAction.None && !TaskManager.Instance.isSaving);
                 form.Close();
             }
         }

@@ -36,23 +36,23 @@ namespace Obremex.LuckyDraw
         public static bool IsIn(this Point point, Rectangle rect, int offset)
         {
             //左
-            Rectangle left = new Rectangle(rect.Left - 1, rect.Top, 1 + offset * 2, rect.Height);
+            Rectangle left = new Rectangle(rect.Left - offset, rect.Top, 1 + offset * 2, rect.Height);
             if (point.IsIn(left))
                 return true;
 
             //右
-            Rectangle right = new Rectangle(rect.Right - 1, rect.Top, 1 + offset * 2, rect.Height);
+            Rectangle right = new Rectangle(rect.Right - offset, rect.Top, 1 + offset * 2, rect.Height);
             if (point.IsIn(right))
                 return true;
 
 
             //上
-            Rectangle top = new Rectangle(rect.Left, rect.Top - 1, rect.Width, 1 + offset * 2);
+            Rectangle top = new Rectangle(rect.Left, rect.Top - offset, rect.Width, 1 + offset * 2);
             if (point.IsIn(top))
                 return true;
 
             //下
-            Rectangle bottom = new Rectangle(rect.Left, rect.Bottom - 1, rect.Width, 1 + offset * 2);
+            Rectangle bottom = new Rectangle(rect.Left, rect.Bottom - offset, rect.Width, 1 + offset * 2);
             if (point.IsIn(bottom))
                 return true;
 

@@ -28,8 +28,7 @@ namespace Obremex.LuckyDraw
 
         public LuckyFont Clone()
         {
-            // ClearType is copied here but not by CopyFrom; StrikeOut is copied by CopyFrom but
-            // not here, so a clone loses strike-out.
+            // ClearType is copied here but not by CopyFrom.
             LuckyFont lf = new LuckyFont
             {
                 Family = this.Family,
@@ -37,6 +36,7 @@ namespace Obremex.LuckyDraw
                 Style = this.Style,
                 Weight = this.Weight,
                 Color = this.Color,
+                StrikeOut = this.StrikeOut,
                 ClearType = this.ClearType,
                 Position = this.Position
             };

@@ -162,7 +162,7 @@ namespace Obremex.LuckyDraw
             string show_name = Title.Caption;
             if (Global.CurSchema.LuckyItemTitle.IsShowGroupName&&GroupCount>1)
             {
-                show_name += string.Format(" 第{0}组", DidCount / (LuckyCount / GroupCount) + 1);
+                show_name += string.Format(" 第{0}组", DidCount / Math.Max(1, PerGroupCount) + 1);
             }
             SizeF show_name_size = Global.Controller.MeasureString(Global.CurSchema.ScrollArea.Font, show_name);
             SizeF show_number_size = Global.Controller.MeasureString(Global.CurSchema.ScrollArea.Font, Title.Caption);
@@ -278,7 +278,7 @@ namespace Obremex.LuckyDraw
             cur_batch_index = 0;
             if (GroupCount == 1 || LuckyCount < GroupCount)
             {
-                this.Groups.Add(GroupCount);
+                this.Groups.Add(Math.Min(GroupCount, LuckyCount));
             }
             else
             {
@@ -470,7 +470,7 @@ namespace Obremex.LuckyDraw
                                     if (oldAll.Count > 0)
                                     {
                                         string oldName = oldAll[cur_index].ShowName;
-                                        oldName = oldName.Substring(0, cur_xn_index - 1);
+                                        oldName = oldName.Substring(0, Math.Min(cur_xn_index - 1, oldName.Length));
                                         first_text = oldName;
                                     }
                                     if (cur_xn_index <= showName.Length)
@@ -1445,6 +1445,13 @@ namespace Obremex.LuckyDraw
                 newLi.NameFont = NameFont.Clone();
             newLi.IsGoalByOrderInWhiteNames = IsGoalByOrderInWhiteNames;
             newLi.IsScrollOnlyInWhiteNames = IsScrollOnlyInWhiteNames;
+            if (Quotas != null)
+                newLi.Quotas = Quotas.ConvertAll(q => q.Clone());
+            newLi.XNType = XNType;
+            newLi.XNShowOrder = XNShowOrder;
+            newLi.XuanNianCount = XuanNianCount;
+            newLi.PicShowWidth = PicShowWidth;
+            newLi.PicShowHeight = PicShowHeight;
             newLi.Groups.AddRange(Groups);
             return newLi;
         }

@@ -156,10 +156,10 @@ namespace Obremex.LuckyDraw
             switch (base.DragType)
             {
                 case DragType.Left:
-                    // Form is moved to the mouse X and then widened by the total drag distance
-                    // since the start.
+                    // The left edge follows the mouse X and the right edge stays, so the width
+                    // changes by as much as the left edge moves on this event.
+                    form.Width += form.Left - mousePoint.X;
                     form.Left = mousePoint.X;
-                    form.Width += dx;
                     break;
 
                 case DragType.LeftTop:
@@ -189,7 +189,7 @@ namespace Obremex.LuckyDraw
                     break;
                 }
                 case DragType.Right:
-                    form.Width += dx;
+                    form.Width = mousePoint.X - form.Left;
                     break;
 
                 case DragType.RightTop:

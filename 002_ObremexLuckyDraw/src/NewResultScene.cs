@@ -163,7 +163,7 @@ namespace Obremex.LuckyDraw
                         height += rowHeight + resultArea.SpaceName;
                     }
                 }
-                height += 50;
+                height += resultArea.SpaceCaptionName;
             }
             height += gap_height;
             // The stored content height excludes the 10 px padding added next.
@@ -272,10 +272,14 @@ namespace Obremex.LuckyDraw
 
                 int pw = (int)((rect.Width) * 1.0 / getColCount(perRowCount, li));
                 int count = getColCount(perRowCount, li);
-                int row_count = rs.LuckyMans.Count / count + (rs.LuckyMans.Count % count != 0 ? 1 : 0);
+                // As in count_size, a zero column count draws one row.
+                int row_count = count > 0 ? rs.LuckyMans.Count / count + (rs.LuckyMans.Count % count != 0 ? 1 : 0) : 0;
 
                 if (row_count == 0)
                     row_count = 1;
+                // A zero per-row count takes the column count the rows were counted with.
+                if (perRowCount == 0)
+                    perRowCount = count > 0 ? count : 1;
 
                 int sn = resultArea.SpaceName;
 
@@ -294,9 +298,6 @@ namespace Obremex.LuckyDraw
                 // lines up.
                 pw_max = li.countMaxWidth(row_count, perRowCount, rect.Left, pw, wp, rect.Top, sn, rs.LuckyMans, ln);
 
-                if (perRowCount == 0)
-                    perRowCount = 1;
-
                 // With wp at 0 this is an even split, for example 1000 / 4 = 250 px per column.
                 pw = rect.Width / perRowCount - wp;
                 Color shadow_color = BaseController.HalfTransparent;
@@ -306,6 +307,7 @@ namespace Obremex.LuckyDraw
                         BaseController.HalfTransparent.R,
                         BaseController.HalfTransparent.G,
                         BaseController.HalfTransparent.B);
+                    shadow = Global.Controller.GetResourceValue<SolidColorBrush>(shadow_color, rt) ?? shadow;
                 }
                 for (int i_row = 0; i_row < row_count; i_row++)
                 {
@@ -366,7 +368,7 @@ namespace Obremex.LuckyDraw
                                         li.countPicture(pw, resultArea.PictureHeight, bitmap.PixelSize.Width, bitmap.PixelSize.Height, out picture_ratio_width, out picture_ratio_height);
                                     }
                                     wpos_local = i_col * (pw + wp) + pw / 2 - picture_ratio_width / 2f;
-                                    hpos_local = hpos + i_row * (resultArea.SpaceName + wp) + resultArea.SpaceName / 2;
+                                    hpos_local = hpos + resultArea.SpaceName / 2;
                                     RectangleF rimage = new RectangleF(wpos_local, hpos_local, picture_ratio_width, picture_ratio_height);
                                     rt.DrawBitmap(bitmap, rimage.toRawRect(), 1f, BitmapInterpolationMode.Linear);
                                 }
@@ -375,9 +377,9 @@ namespace Obremex.LuckyDraw
                                 {
                                     int th= (int)size.Height;
                                     // When no bitmap loaded, hpos_local and wpos_local are 0. The
-                                    // name is then placed from the picture size and the column
-                                    // start instead.
-                                    float top_name = hpos_local > 0 ? hpos_local + picture_ratio_height - th + th / 10 : picture_ratio_height - (int)size.Height / 2 - th / 2;
+                                    // name is then placed from the row top, the picture size and
+                                    // the column start instead.
+                                    float top_name = hpos_local > 0 ? hpos_local + picture_ratio_height - th + th / 10 : hpos + picture_ratio_height - (int)size.Height / 2 - th / 2;
                                     float left_name = wpos_local > 0 ? wpos_local : rect.Left + i_col * (pw + wp);
 
                                     RectangleF r_name = new RectangleF(left_name, top_name, picture_ratio_width, th);

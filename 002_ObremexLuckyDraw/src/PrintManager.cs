@@ -170,8 +170,6 @@ namespace Obremex.LuckyDraw
             //输出打印内容
 
             int j = _curRow;
-            // The name column is 350 wide here against a header offset of 280, so data columns sit
-            // 70 px right of their headers.
             for (int i = _curRow; i < _pe.goals.Count; i++)
             {
                 Model.Goal g = _pe.goals[i];
@@ -181,7 +179,7 @@ namespace Obremex.LuckyDraw
 
                 string showName = StringHelper.cutString(g.ShowName,40,true);
                 e.Graphics.DrawString(showName, fontGoal, brush, cur_left, top);
-                cur_left += 350;
+                cur_left += 280;
 
                 e.Graphics.DrawString(_pe.li.Title.Caption, fontGoal, brush, cur_left, top);
                 cur_left += 120;

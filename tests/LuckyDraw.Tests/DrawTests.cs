@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -51,6 +53,40 @@ namespace LuckyDraw.Tests
                 // later, it would write this draw over the next test's fresh start.
                 Pump(() => TaskManager.Instance.Action == TaskAction.None && !TaskManager.Instance.isSaving);
                 form.Close();
+            }
+        }
+
+        /// <summary>
+        /// Runs the job over the sample scheme as edited, saved as the scheme a first start loads.
+        /// </summary>
+        internal static void WithScheme(Func<string, string> edit, Action job)
+        {
+            Obremex.CommonLib.App.Global.config.setValue("LastSchema", "", true);
+            string file = Path.Combine(Application.StartupPath, "Schema", "系统默认.xml");
+            File.WriteAllText(file, edit(File.ReadAllText(Path.Combine(Application.StartupPath, "Schema", "Sample.xml"))));
+            try
+            {
+                job();
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// Paints a frame as the window does, but lets a fault in the scheme's drawing through.
+        /// </summary>
+        internal static void Paint(MainForm form)
+        {
+            Global.Controller.BeginDraw();
+            try
+            {
+                Global.CurSchema.Draw(form.ClientSize.Width, form.ClientSize.Height);
+            }
+            finally
+            {
+                Global.Controller.EndDraw();
             }
         }
 
@@ -120,11 +156,7 @@ namespace LuckyDraw.Tests
         public void AGroupPrizeResumesAtTheRoundWhereTheDrawStopped()
         {
             // The last prize, 三等奖 (3 places), is drawn in 2 rounds: 2 names, then 1.
-            Obremex.CommonLib.App.Global.config.setValue("LastSchema", "", true);
-            string file = Path.Combine(Application.StartupPath, "Schema", "系统默认.xml");
-            string sample = File.ReadAllText(Path.Combine(Application.StartupPath, "Schema", "Sample.xml"));
-            File.WriteAllText(file, Regex.Replace(sample, "(LuckyCount=\"3\".*?)GroupCount=\"1\"", "$1GroupCount=\"2\""));
-            try
+            WithScheme(sample => Regex.Replace(sample, "(LuckyCount=\"3\".*?)GroupCount=\"1\"", "$1GroupCount=\"2\""), () =>
             {
                 Run(form =>
                 {
@@ -158,11 +190,7 @@ namespace LuckyDraw.Tests
                     Cache cache = Newtonsoft.Json.JsonConvert.DeserializeObject<Cache>(File.ReadAllText(Global.Instance.ResultCacheFile));
                     Assert.Equal(3, cache.LuckyItems[2].Luckys.Count);
                 }, false);
-            }
-            finally
-            {
-                File.Delete(file);
-            }
+            });
         }
 
         [Fact]
@@ -184,6 +212,88 @@ namespace LuckyDraw.Tests
                 Pump(() => li.Luckys.Count == li.LuckyCount && Global.schemaManager.Results.Count == 1 && !TaskManager.Instance.isSaving);
                 Key(form, Keys.Space);
                 Assert.NotSame(li, Global.CurSchema.CurrentLuckyItem);
+            });
+        }
+
+        /// <summary>
+        /// 一等奖 keeps two letters in suspense (checked against the first name, a long one); key C
+        /// reveals the winner's letters, also those of a winner whose name is shorter.
+        /// </summary>
+        [Fact]
+        public void SuspenseRevealsTheLettersOfAShortWinnersName()
+        {
+            WithScheme(sample => new Regex("XuanNianType=\"0\" XNShowOrder=\"ASC\" XuanNianCount=\"0\"").Replace(sample, "XuanNianType=\"1\" XNShowOrder=\"ASC\" XuanNianCount=\"2\"", 1), () =>
+            {
+                DbFixture.ClearDraw();
+                DbFixture.AddNames("欧阳修文", "甲", "乙", "丙", "丁", "戊", "己");
+                File.Delete(Global.Instance.ResultCacheFile);
+                Run(form =>
+                {
+                    Key(form, Keys.Space);
+                    LuckyItem li = Global.CurSchema.CurrentLuckyItem;
+                    Goal winner = Obremex.LuckyDraw.BLL.Goal.query("一等奖", Goal.get_list_status(5), -1).Single();
+                    winner.ShowName = "庚";
+                    Obremex.LuckyDraw.BLL.Goal.update(winner);
+                    Key(form, Keys.Space);
+                    Key(form, Keys.C);
+                    Key(form, Keys.C);
+                    Assert.Equal(3, li.cur_xn_index);
+                    Pump(() => li.GetShowNames().Count > 0);
+                    Paint(form);
+                }, false);
+            });
+        }
+
+        /// <summary>
+        /// The results screen draws a prize in pictures row under row, each picture SpaceName/2
+        /// below its row's top, and a prize of no columns on one row.
+        /// </summary>
+        [Fact]
+        public void ResultsScreenDrawsPictureRowsInPlaceAndAPrizeOfNoColumns()
+        {
+            Run(form =>
+            {
+                DbFixture.ClearDraw();
+                string folder = Path.Combine(Application.StartupPath, "NameImages");
+                Directory.CreateDirectory(folder);
+                using (Bitmap red = new Bitmap(40, 40))
+                {
+                    using (Graphics g = Graphics.FromImage(red))
+                        g.Clear(Color.Red);
+                    red.Save(Path.Combine(folder, "red.png"));
+                }
+                List<Goal> goals = new List<Goal>();
+                foreach (string name in new[] { "甲", "乙", "丙", "丁", "戊" })
+                {
+                    Obremex.LuckyDraw.BLL.LuckyName.add(new LuckyName() { ShowName = name, GroupId = 1, PictureName = "red.png", PicturePath = "red.png" });
+                    goals.Add(new Goal() { LuckyItemNumber = name == "戊" ? "二等奖" : "一等奖", ShowName = name, NameId = Obremex.LuckyDraw.BLL.LuckyName.query(name).Id, Index = goals.Count + 1, Status = GoalStatus.New, Time = DateTime.Now });
+                }
+                Obremex.LuckyDraw.BLL.Goal.batch_add(goals);
+                LuckyItem pictures = new LuckyItem() { Type = "Picture", LuckyCount = 4, GroupCount = 1, ColumnCount = 2 };
+                pictures.Title.Caption = "一等奖";
+                LuckyItem noColumns = new LuckyItem() { Type = "Text", LuckyCount = 1, GroupCount = 1, ColumnCount = 0 };
+                noColumns.Title.Caption = "二等奖";
+                NewResultScene scene = new NewResultScene() { resultArea = Global.CurSchema.ResultArea.Clone() };
+                scene.resultArea.IsShowCaption = false;
+                scene.resultArea.PictureHeight = 40;
+                scene.resultArea.SpaceName = 10;
+                // The scene draws the last result first.
+                scene.ShowResults.Add(new LuckyResult() { LuckyItem = noColumns });
+                scene.ShowResults.Add(new LuckyResult() { LuckyItem = pictures });
+
+                int width = scene.resultArea.Layout.RectOccupy.Width;
+                using (var wic = new SharpDX.WIC.Bitmap(new SharpDX.WIC.ImagingFactory(), width, 300, SharpDX.WIC.PixelFormat.Format32bppPBGRA, SharpDX.WIC.BitmapCreateCacheOption.CacheOnLoad))
+                using (var rt = new SharpDX.Direct2D1.WicRenderTarget(new SharpDX.Direct2D1.Factory(), wic, new SharpDX.Direct2D1.RenderTargetProperties()))
+                {
+                    rt.BeginDraw();
+                    scene.draw(rt, new SharpDX.DirectWrite.Factory(), Global.Controller);
+                    rt.EndDraw();
+                    // Rows are 40 + 10 high: the second row's pictures stand at 55-95.
+                    int x = width / 4;
+                    Assert.Equal(Color.Red.ToArgb(), wic.Image.GetPixel(x, 7).ToArgb());
+                    Assert.Equal(Color.Red.ToArgb(), wic.Image.GetPixel(x, 57).ToArgb());
+                    Assert.NotEqual(Color.Red.ToArgb(), wic.Image.GetPixel(x, 97).ToArgb());
+                }
             });
         }
 

@@ -149,6 +149,7 @@ namespace Obremex.LuckyDraw.UI
             Global.CurSchema.ScrollArea.Layout.IsActive = false;
             Global.CurSchema.ResultArea.Layout.IsActive = false;
             Global.CurSchema.CustomImage.Layout.IsActive = false;
+            Global.CurSchema.Logo.Layout.IsActive = false;
 
             // The first area that contains the point wins, so this order decides which area is
             // picked when areas overlap.
@@ -214,6 +215,11 @@ namespace Obremex.LuckyDraw.UI
             {
                 result = Global.CurSchema.CustomImage.Layout.GetDragType(pos, 5);
             }
+            // The logo is picked in both modes, as GetActiveDragObject picks it.
+            else if (Global.CurSchema.Logo.Layout.IsIn(pos, 1))
+            {
+                result = Global.CurSchema.Logo.Layout.GetDragType(pos, 5);
+            }
             else if (SchemaManager.Instance.IsShowResult)
             {
                 if (Global.CurSchema.ResultInOverArea.Layout.IsIn(pos, 1))
@@ -242,10 +248,6 @@ namespace Obremex.LuckyDraw.UI
                 else if (Global.CurSchema.Button.Layout.IsIn(pos, 1))
                 {
                     result = Global.CurSchema.Button.Layout.GetDragType(pos, 5);
-                }
-                else if (Global.CurSchema.Logo.Layout.IsIn(pos, 1))
-                {
-                    result = Global.CurSchema.Logo.Layout.GetDragType(pos, 5);
                 }
             }
             return result;
@@ -453,8 +455,8 @@ namespace Obremex.LuckyDraw.UI
                     Point newCurPos = new Point(MousePoint.X - origCurPos.X, MousePoint.Y - origCurPos.Y);
 
 
-                    str = string.Format("x:{0} y:{1}", MousePoint.X, MousePoint.Y);
-                    Instance.Controller.DrawText(SchemaManager.Instance.DebugInfo, font, curPos.X, curPos.Y, GdiScence.Screen);
+                    str = string.Format("x:{0} y:{1}", newCurPos.X, newCurPos.Y);
+                    Instance.Controller.DrawText(str, font, newPos.X, newPos.Y, GdiScence.Screen);
 
                     curPos = newPos.AddY(20);
                     Instance.Controller.DrawText(SchemaManager.Instance.DebugInfo, font, curPos.X, curPos.Y, GdiScence.Screen);

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using BaseLib;
+using Obremex.LuckyDraw.UI;
 
 namespace Obremex.LuckyDraw
 {
@@ -56,29 +57,78 @@ namespace Obremex.LuckyDraw
             }
 
 
-            // The fields are written into item before the count, group and suspense checks below.
-            // A rejected save therefore leaves the edited values on the item even though the
-            // dialog stays open.
+            // The numbers are read first: a box that holds no whole number stops the save with a
+            // message before anything is written.
+            int xuanNianCount = 0, luckyCount = 0, columnCount = 0, rowSpace = 0, groupCount = 0, nameOffsetY = 0, nameOffsetX = 0;
+            if (!cbxXuanNianCount.ToInt(ref xuanNianCount) || !cbxLuckyCount.ToInt(ref luckyCount) || !cbxColumnCount.ToInt(ref columnCount)
+                || !tbxRowSpace.ToInt(ref rowSpace) || !cbxGroupCount.ToInt(ref groupCount)
+                || !tbxNameOffsetY.ToInt(ref nameOffsetY) || !tbxNameOffsetX.ToInt(ref nameOffsetX))
+            {
+                return;
+            }
+
+            int allGoalCount = 0;
+            foreach (LuckyItem li in Global.CurSchema.LuckyItems)
+            {
+                // The item being edited is counted with the repeat choice and winner count just
+                // entered rather than its stored ones.
+                if (object.ReferenceEquals(li, this.item) ? cbxIsAllowRepeatGoal.Checked : li.IsAllowRepeatGoal) { continue; }
+                if (object.ReferenceEquals(li, this.item))
+                {
+                    allGoalCount += luckyCount;
+                }
+                else
+                {
+                    allGoalCount += li.LuckyCount;
+                }
+            }
+            // A temporary item is added on top of the loop total. This holds even if the loop
+            // already met it by reference, in which case it is counted twice.
+            if (item.IsTemp && !cbxIsAllowRepeatGoal.Checked)
+            {
+                allGoalCount += luckyCount;
+            }
+            // Items that allow repeat wins are left out, because their winners may also win
+            // elsewhere. All other winner counts together may not exceed the number of names
+            // available.
+            if (allGoalCount > Obremex.LuckyDraw.BLL.LuckyName.get_all_count())
+            {
+                MessageBox.Show("总奖项数量不能大于抽奖人数");
+                return;
+            }
+
+            if (luckyCount < groupCount)
+            {
+                MessageBox.Show("分组数量不能大于中奖名额");
+                return;
+            }
+
+            if (rbXuanNianYes.Checked && luckyCount > 1)
+            {
+                MessageBox.Show("悬念模式奖项只能设为1");
+                return;
+            }
+
+            // The fields are written into item only once the checks above have passed, so a
+            // rejected save leaves the item as it was.
             item.XNType = rbXuanNianYes.Checked ? LuckyItem.XuanNianType.Yes : LuckyItem.XuanNianType.None;
             item.XNShowOrder = rbXuanNianShowAsc.Checked ? LuckyItem.XuanNianShowOrder.ASC : LuckyItem.XuanNianShowOrder.DESC;
-            // int.Parse throws on empty or non-numeric text. This applies to every editable combo
-            // box and offset box read here.
-            item.XuanNianCount = int.Parse(cbxXuanNianCount.Text);
+            item.XuanNianCount = xuanNianCount;
 
 
-            item.Title.Caption = tbxCaption.Text;
+            item.Title.Caption = tbxCaption.Text.Trim();
             item.PrizeName = this.tbxPrizeName.Text;
-            item.LuckyCount = int.Parse(cbxLuckyCount.Text);
+            item.LuckyCount = luckyCount;
             if (cbxImage.SelectedValue != null)
             {
                 item.Image.Name = cbxImage.SelectedValue.ToString();
             }
-            item.ColumnCount = int.Parse(cbxColumnCount.Text);
-            item.RowSpace = int.Parse(tbxRowSpace.Text);
+            item.ColumnCount = columnCount;
+            item.RowSpace = rowSpace;
             item.Type = cbxShowType.SelectedValue.ToString();
             item.IsShowText4Picture = cbxIsShowName.Checked;
             item.IsUseCustomNameFont = cbxIsUseCustomNameFont.Checked;
-            item.GroupCount = int.Parse(cbxGroupCount.Text);
+            item.GroupCount = groupCount;
             if (this.rbShowLINo.Checked)
             {
                 item.LIShowType = LIShowType.No;
@@ -100,54 +150,9 @@ namespace Obremex.LuckyDraw
 
             item.IsAllowRepeatGoal = cbxIsAllowRepeatGoal.Checked;
 
-            item.NameOffsetY = int.Parse(tbxNameOffsetY.Text);
-            item.NameOffsetX = int.Parse(tbxNameOffsetX.Text);
+            item.NameOffsetY = nameOffsetY;
+            item.NameOffsetX = nameOffsetX;
 
-
-            int allGoalCount = 0;
-            foreach (LuckyItem li in Global.CurSchema.LuckyItems)
-            {
-                if (li.IsAllowRepeatGoal) { continue; }
-                // The item being edited is counted with the winner count just entered rather than
-                // a stored one. This runs after the fields were copied into item, so both values
-                // are the same here.
-                if (object.ReferenceEquals(li, this.item))
-                {
-                    allGoalCount += item.LuckyCount;
-                }
-                else
-                {
-                    allGoalCount += li.LuckyCount;
-                }
-            }
-            // A temporary item is added on top of the loop total. This holds even if the loop
-            // already met it by reference, in which case it is counted twice.
-            if (item.IsTemp && !item.IsAllowRepeatGoal)
-            {
-                allGoalCount += item.LuckyCount;
-            }
-            // Items that allow repeat wins are left out, because their winners may also win
-            // elsewhere. All other winner counts together may not exceed the number of names
-            // available.
-            if (allGoalCount > Obremex.LuckyDraw.BLL.LuckyName.get_all_count())
-            {
-                MessageBox.Show("总奖项数量不能大于抽奖人数");
-                return;
-            }
-
-            if (item.LuckyCount < item.GroupCount)
-            {
-                MessageBox.Show("分组数量不能大于中奖名额");
-                return;
-            }
-
-            if (item.XNType == LuckyItem.XuanNianType.Yes && item.LuckyCount > 1)
-            {
-                MessageBox.Show("悬念模式奖项只能设为1");
-                return;
-            }
-
-            
             // When SaveAndClose is false, a successful apply changes item but leaves the dialog
             // open with no DialogResult set.
             if(this.SaveAndClose) 
@@ -407,10 +412,14 @@ namespace Obremex.LuckyDraw
                 // preview.
                 this.cbxImage.SelectedValue = imageFileName;
             }
+            openDialog.Dispose();
         }
 
         private void btnDeleteImage_Click(object sender, EventArgs e)
         {
+            // "无" (an empty value) or no selection names no file to delete.
+            if (string.IsNullOrEmpty(cbxImage.SelectedValue as string))
+                return;
             System.IO.File.Delete(string.Format("{0}\\Schema\\Images\\Items\\{1}", Application.StartupPath,
                 this.cbxImage.SelectedValue.ToString()));
             this.update_images();
@@ -522,6 +531,7 @@ namespace Obremex.LuckyDraw
                 // editor does not undo it.
                 item.NameFont = fontForm.luckyFont; ;
             }
+            fontForm.Dispose();
         }
 
         private void cbxIsUseCustomNameFont_CheckedChanged(object sender, EventArgs e)

@@ -134,13 +134,12 @@ namespace Obremex.LuckyDraw
             // Copies the form into Global.CurSchema and writes it through Schema.Save. The prize
             // list is cleared and rebuilt from the grid rows in display order, so grid order
             // becomes prize order, and reordering in the grid reaches the scheme only here. Returns
-            // false at the first invalid row, leaving LuckyItems with only the rows accepted
-            // before it.
+            // false at the first invalid row, leaving LuckyItems as they were.
             Global.CurSchema.IsDescOrder = cbxDescOrder.Checked;
             Global.CurSchema.Title.Caption = tbxTitle.Text;
             Global.CurSchema.SubTitle.Caption = tbxSubTitle.Text;
             //构造奖项列表
-            Global.CurSchema.LuckyItems.Clear();
+            List<LuckyItem> luckyItems = new List<LuckyItem>();
             foreach (DataGridViewRow dgvr in dgvLuckyItem.Rows)
             {
                 // Each row's Tag is the LuckyItem it shows; UpdateDGVR sets it for every row it
@@ -159,7 +158,7 @@ namespace Obremex.LuckyDraw
                 //判断标题重复
 
 
-                foreach (var old in Global.CurSchema.LuckyItems)
+                foreach (var old in luckyItems)
                 {
                     // Titles are compared only with rows already added above this one, exactly and
                     // case-sensitively, so the lower of two equal titles is the one that stops the
@@ -170,8 +169,10 @@ namespace Obremex.LuckyDraw
                         return false;
                     }
                 }
-                Global.CurSchema.LuckyItems.Add(item);
+                luckyItems.Add(item);
             }
+            Global.CurSchema.LuckyItems.Clear();
+            Global.CurSchema.LuckyItems.AddRange(luckyItems);
 
             // The trackbar runs 0–4, matching the five labels used in Reset and
             // tbResultScrollSpeed_Scroll.
@@ -961,9 +962,17 @@ namespace Obremex.LuckyDraw
                                 Global.CurSchema.BackgroundResult.Name = filename;
                                 break;
                             case "Logo":
+                                // A scheme may have no logo or custom image yet; the import
+                                // makes it, as choosing one in the combo does.
+                                if (Global.CurSchema.Logo.Image == null)
+                                    Global.CurSchema.Logo.Image = new LuckyImage();
                                 Global.CurSchema.Logo.Image.Name = filename;
                                 break;
                             case "Custom":
+                                if (Global.CurSchema.CustomImage == null)
+                                    Global.CurSchema.CustomImage = new LuckyCustomImage();
+                                if (Global.CurSchema.CustomImage.Image == null)
+                                    Global.CurSchema.CustomImage.Image = new LuckyImage();
                                 Global.CurSchema.CustomImage.Image.Name = filename;
                                 break;
                         }
@@ -1101,7 +1110,7 @@ namespace Obremex.LuckyDraw
 
         /// <summary>
         /// Save2CurrentSchema runs first so the form's values reach the scheme and the current
-        /// scheme file; its result is not checked before the export file is written.
+        /// scheme file; a save it refuses exports nothing.
         /// </summary>
         private void btnSchemaExport_Click(object sender, EventArgs e)
         {
@@ -1110,7 +1119,8 @@ namespace Obremex.LuckyDraw
             saveFileDialog1.DefaultExt = "xml";
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                Save2CurrentSchema();
+                if (!Save2CurrentSchema())
+                    return;
                 string xmlFilePath = saveFileDialog1.FileName;
                 if (Global.CurSchema.SaveToXml(xmlFilePath))
                 {
@@ -1325,6 +1335,7 @@ namespace Obremex.LuckyDraw
             sb.Length = 0;
             sb.Append("");
             //ctrl
+            modelShortKey.Control = modelShortKey.Alt = modelShortKey.Shift = false;
             if (e.Modifiers != System.Windows.Forms.Keys.None)
             {
                 if (e.Control)
@@ -1361,10 +1372,10 @@ namespace Obremex.LuckyDraw
                 // "Ctrl + 5".
                 sb.Append(e.KeyCode.ToString().Substring(1));
             }
-            else
+            else if (e.KeyCode != Keys.ControlKey && e.KeyCode != Keys.Menu && e.KeyCode != Keys.ShiftKey)
             {
-                // Everything else, lone modifiers included, shows the raw enum name, e.g. Shift
-                // alone gives "Shift + ShiftKey".
+                // Everything else shows the raw enum name. A lone Ctrl, Alt or Shift adds nothing,
+                // so its text ends in "+" and is not stored.
                 sb.Append(e.KeyCode.ToString());
             }
             // The text goes to whichever control has focus, which during these handlers is the

@@ -255,8 +255,10 @@ namespace Obremex.LuckyDraw
                 // example, Ctrl+Shift+5 gives "Ctrl + Shift + 5".
                 keyStr.Append(e.KeyCode.ToString().Substring(1));
             }
-            else
+            else if (e.KeyCode != Keys.ControlKey && e.KeyCode != Keys.Menu && e.KeyCode != Keys.ShiftKey)
             {
+                // Everything else shows the raw enum name. A lone Ctrl, Alt or Shift adds nothing,
+                // so its text ends in "+" and is not stored.
                 keyStr.Append(e.KeyCode.ToString());
             }
             // Both the display text and the return value come from the focused control. The

@@ -1,7 +1,9 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Obremex.LuckyDraw;
 using Xunit;
@@ -47,6 +49,20 @@ namespace LuckyDraw.Tests
                 act(f);
             };
             t.Start();
+        }
+
+        /// <summary>
+        /// Answers the next file dialog with this path, as the user types it and presses Open or
+        /// Save.
+        /// </summary>
+        private static void OnFileDialog(string path)
+        {
+            OnDialog("DialogForm", f =>
+            {
+                Button ok = f.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save");
+                f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.Top == ok.Top).Text = path;
+                ok.PerformClick();
+            });
         }
 
         /// <summary>
@@ -170,7 +186,20 @@ namespace LuckyDraw.Tests
                 Select(dgv, 0);
                 OnDialog("BatchCopyForm", f => { F<TextBox>(f, "tbxFormat").Text = "{原标题}"; ((BatchCopyForm)f).AcceptButton.PerformClick(); });
                 Click(editor, "btnCopy_Click");
+                // Moved up among the prizes, the copy is refused: the scheme keeps its prizes, and
+                // an export writes nothing.
+                Select(dgv, 3);
+                Click(editor, "tsmiMoveUp_Click");
                 Assert.Equal("标题不能重复", Message(() => Assert.False((bool)Call(editor, "Save2CurrentSchema"))));
+                Assert.Equal(3, Global.CurSchema.LuckyItems.Count);
+                string export = Path.Combine(Application.StartupPath, "export.xml");
+                File.Delete(export);
+                using (MessageBoxCloser.Start())
+                {
+                    OnFileDialog(export);
+                    Click(editor, "btnSchemaExport_Click");
+                }
+                Assert.False(File.Exists(export));
 
                 LuckyItemEditForm lief = new LuckyItemEditForm() { item = Global.CurSchema.LuckyItems[1] };
                 lief.Show();
@@ -180,8 +209,58 @@ namespace LuckyDraw.Tests
                 F<ComboBox>(lief, "cbxGroupCount").Text = "3";
                 Assert.Equal("分组数量不能大于中奖名额", Message(() => F<Button>(lief, "btnSave").PerformClick()));
                 Assert.Equal(DialogResult.None, lief.DialogResult);
+                // A refused save leaves the prize as it was.
+                Assert.Equal(1, Global.CurSchema.LuckyItems[1].GroupCount);
+                // So does a box with no whole number in it.
+                F<ComboBox>(lief, "cbxGroupCount").Text = "1";
+                F<TextBox>(lief, "tbxRowSpace").Text = "";
+                Assert.Equal("输入了非整数，请重新输入", Message(() => F<Button>(lief, "btnSave").PerformClick()));
+                // "无" names no picture to delete.
+                F<ComboBox>(lief, "cbxImage").SelectedIndex = 0;
+                Click(lief, "btnDeleteImage_Click");
                 lief.Dispose();
             });
+        }
+
+        /// <summary>
+        /// A scheme with no logo and no custom image takes each from an import.
+        /// </summary>
+        [Fact]
+        public void LogoAndCustomImageAreImportedIntoASchemeWithoutThem()
+        {
+            string png = Path.Combine(Application.StartupPath, "logo.png");
+            using (Bitmap image = new Bitmap(20, 20))
+                image.Save(png);
+            DrawTests.WithScheme(sample => Regex.Replace(sample, "\\s*<(Logo|CustomImage) Name=\"\" Width=\"0\" Height=\"0\" />", ""), () => Editor((editor, dgv) =>
+            {
+                Assert.Null(Global.CurSchema.Logo.Image);
+                OnFileDialog(png);
+                Click(editor, "btnImportLogoImage_Click");
+                Assert.StartsWith("logo_", Global.CurSchema.Logo.Image.Name);
+                Assert.Null(Global.CurSchema.CustomImage.Image);
+                OnFileDialog(png);
+                Click(editor, "btnImportCustomImage_Click");
+                Assert.StartsWith("logo_", Global.CurSchema.CustomImage.Image.Name);
+            }));
+        }
+
+        /// <summary>
+        /// The shortcut dialog lists the keys, shows the key set and takes the key chosen.
+        /// </summary>
+        [Fact]
+        public void ShortcutDialogShowsTheKeySetAndTakesTheKeyChosen()
+        {
+            Obremex.LuckyDraw.Model.ShortKey sk = new Obremex.LuckyDraw.Model.ShortKey() { BizCode = "SwitchScroll", KeyCode = Keys.F2, Control = true };
+            using (Obremex.LuckyDraw.UI.ShortKeyForm dialog = new Obremex.LuckyDraw.UI.ShortKeyForm(sk))
+            {
+                dialog.Show();
+                ComboBox keys = F<ComboBox>(dialog, "cbxKeys");
+                Assert.Equal("F2", keys.SelectedValue);
+                keys.SelectedValue = "B";
+                F<Button>(dialog, "btnOK").PerformClick();
+            }
+            Assert.Equal(Keys.B, sk.KeyCode);
+            Assert.True(sk.Control);
         }
 
         /// <summary>

@@ -33,7 +33,7 @@ namespace Obremex.LuckyDraw.UI
             // earlier Control or Alt.
             shortKey.Alt = cbxAlt.Checked;
             shortKey.Control = cbxControl.Checked;
-            shortKey.KeyCode = (Keys)cbxKeys.SelectedValue;
+            shortKey.KeyCode = (Keys)Enum.Parse(typeof(Keys), cbxKeys.SelectedValue.ToString());
             this.Close();
         }
 
@@ -45,7 +45,7 @@ namespace Obremex.LuckyDraw.UI
         private void PositionForm_Load(object sender, EventArgs e)
         {
             var list = new List<Dictionary>();
-            list.Add(new Dictionary { Name = "无", Value = "" });
+            list.Add(new Dictionary { Name = "无", Value = Keys.None.ToString() });
             var keys = Enum.GetValues(typeof(Keys));
             foreach(Keys key in keys)
             {
@@ -54,14 +54,16 @@ namespace Obremex.LuckyDraw.UI
                 {
                     continue;
                 }
-                
+                list.Add(new Dictionary { Name = name, Value = name });
             }
             cbxKeys.DataSource = list;
+            cbxKeys.ValueMember = "Value";
+            cbxKeys.DisplayMember = "Name";
             // The data source is set first, then the current settings are copied into the
             // controls.
             cbxAlt.Checked = shortKey.Alt;
             cbxControl.Checked = shortKey.Control;
-            cbxKeys.SelectedText = shortKey.KeyCode.ToString();
+            cbxKeys.SelectedValue = shortKey.KeyCode.ToString();
         }
 
         protected override void Dispose(bool disposing)

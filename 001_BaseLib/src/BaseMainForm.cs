@@ -40,8 +40,9 @@ namespace BaseLib
             BLL.Setting.set_setting("cur_show_screen_name", scr_new.DeviceName, "");
             resize(SM.IsFullScreen, scr_new, scr_old);
             // In full-screen mode resize has already placed the form at the new screen's origin,
-            // and this line then shifts it by the last windowed offset.
-            this.DesktopLocation = new System.Drawing.Point(scr_new.Bounds.X + last_form_left, scr_new.Bounds.Y + last_form_top);
+            // so only a window is put at its last offset.
+            if (!SM.IsFullScreen)
+                this.DesktopLocation = new System.Drawing.Point(scr_new.Bounds.X + last_form_left, scr_new.Bounds.Y + last_form_top);
         }
 
         /// <summary>
@@ -211,10 +212,9 @@ namespace BaseLib
                 if (isAdjustPos)
                 {
                     form.StartPosition = FormStartPosition.Manual;
-                    // The position is worked out from this form's size but not its location, so it
-                    // is centred within a rectangle at the screen origin. For example, a 1920x1080
-                    // owner and a 400x300 form give (760, 390).
-                    form.Location = new Point(this.Bounds.Width / 2 - form.Width / 2, this.Bounds.Height / 2 - form.Height / 2);
+                    // Centred over this form, on whichever screen it stands. For example, a
+                    // 1920x1080 owner at (1920, 0) and a 400x300 form give (2680, 390).
+                    form.Location = new Point(this.Bounds.X + this.Bounds.Width / 2 - form.Width / 2, this.Bounds.Y + this.Bounds.Height / 2 - form.Height / 2);
                 }
             }
             // Visibility is toggled, so calling this on an open form hides it.

@@ -43,7 +43,9 @@ namespace Obremex.LuckyDraw
         public static bool Reload()
         {
             // The image cache is keyed by ShowName. It is cleared first so stale pictures from a
-            // previous list do not survive a reload.
+            // previous list do not survive a reload; the images it drops are released.
+            foreach (IDisposable image in htImage.Values)
+                image.Dispose();
             htImage.Clear();
 
             List<LuckyName> names = LoadNamesFromDB();
@@ -142,9 +144,11 @@ namespace Obremex.LuckyDraw
         /// <returns></returns>
         public static bool SaveNamesToDB(List<LuckyName> names, int groupId)
         {
-            // The group is cleared before inserting. If clear fails, batch_add is skipped through
+            // The group is cleared before inserting. A list that could not be read (empty) saves
+            // nothing and leaves the group as it was; if clear fails, batch_add is skipped through
             // short-circuit evaluation. If batch_add fails, the old names are already gone.
-            return BLL.LuckyName.clear(groupId) 
+            return names.Count > 0
+                && BLL.LuckyName.clear(groupId) 
                 && BLL.LuckyName.batch_add(names);
         }
 
@@ -202,14 +206,14 @@ namespace Obremex.LuckyDraw
             {
                 if (ht.Contains(lucky_name.ShowName))
                 {
-                    list_error_msg += string.Format("{0} : 第{1}行与第{2}行\r\n", lucky_name.ShowName, i, ht[lucky_name.ShowName].ToString());
-                    // The duplicate report is capped. j is checked before incrementing, so up to
-                    // 11 entries are listed before "..." and the loop stops.
+                    // The duplicate report is capped: 10 entries are listed, and an 11th gives "..."
+                    // and stops the loop.
                     if (j > 10)
                     {
                         list_error_msg += "...";
                         break;
                     }
+                    list_error_msg += string.Format("{0} : 第{1}行与第{2}行\r\n", lucky_name.ShowName, i, ht[lucky_name.ShowName].ToString());
                     j++;
                 }
                 else
@@ -667,12 +671,13 @@ namespace Obremex.LuckyDraw
                 {
                     if (!string.IsNullOrEmpty(name.ShowName))
                     {
-                        // Later duplicates get a "-重复<i>" suffix and go only to repeatNames, never
-                        // to the returned list. i is never incremented, so every suffix is 1.
+                        // Later duplicates get a "-重复<i>" suffix, numbered from 1, and go only to
+                        // repeatNames, never to the returned list.
                         if (ht.Contains(name.ShowName))
                         {
                             name.ShowName = name.ShowName + "-重复" + i.ToString();
                             repeatNames.Add(name);
+                            i++;
                         }
                         else
                         {
@@ -732,10 +737,10 @@ namespace Obremex.LuckyDraw
                 return false;
             }
 
-            // The cache keeps the last image loaded for a name. A replaced image is not disposed
-            // here.
+            // The cache keeps the last image loaded for a name; a replaced image is released.
             if (htImage.Contains(name.ShowName))
             {
+                ((IDisposable)htImage[name.ShowName]).Dispose();
                 htImage[name.ShowName] = image;
             }
             else

@@ -167,6 +167,7 @@ namespace Obremex.LuckyDraw {
                 Global.CurSchema.ResultArea.BackgroundColor = colorDialog.Color;
                 this.CurSchema_eventUI("settting.changed");
             }
+            colorDialog.Dispose();
         }
 
         private void tsmiLayout_Click(object sender, EventArgs e) {

@@ -24,8 +24,8 @@ namespace Obremex.LuckyDraw
             {
                 string text = string.Format("{0}", li.Title.Caption);
                 // SelectedValue is null when the combo has no data source, which happens when no
-                // prize has places left; ToString then throws.
-                if (cbxLuckyItem.SelectedValue.ToString() == text)
+                // prize has places left; then no prize matches.
+                if (cbxLuckyItem.SelectedValue?.ToString() == text)
                 {
                     item = li;
                     break;

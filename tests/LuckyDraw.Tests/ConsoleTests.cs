@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Obremex.CommonLib.Util;
 using Obremex.LuckyDraw;
@@ -138,6 +140,67 @@ namespace LuckyDraw.Tests
                 Assert.True(first.LuckyCount == 0 && first.PrepareCount == 0 && first.Status == LuckyRunStatus.Stop);
                 form.SwitchScroll();
                 Assert.Equal("二等奖", Global.CurSchema.CurrentLuckyItem.Title.Caption);
+            });
+        }
+
+        /// <summary>
+        /// 一等奖 is drawn in 2 rounds of 1, its group shown in its title; after the first round
+        /// the rest is forfeited, and the prize is still laid out as the worker does it.
+        /// </summary>
+        [Fact]
+        public void AGroupPrizeWithItsRestForfeitedIsStillLaidOut()
+        {
+            DrawTests.WithScheme(sample => new Regex("LuckyCount=\"1\"(.*?)GroupCount=\"1\"").Replace(sample, "LuckyCount=\"2\"$1GroupCount=\"2\"", 1).Replace("IsShowGroupName=\"0\"", "IsShowGroupName=\"1\""), () =>
+            {
+                DrawTests.Run(form =>
+                {
+                    LuckyItem li = DrawOne(form);
+                    Answer(form.RemoveLucky, Pick("一等奖"));
+                    Assert.True(li.LuckyCount == 1 && li.GroupCount == 2);
+                    Global.CurSchema.CountLayout(form.ClientSize.Width, form.ClientSize.Height);
+                });
+            });
+        }
+
+        /// <summary>
+        /// The prize dialog lists the prizes with places left when its caller gives no list, finds
+        /// the one picked, and finds none once every prize is drawn.
+        /// </summary>
+        [Fact]
+        public void PrizeDialogOffersThePrizesWithPlacesLeft()
+        {
+            DrawTests.Run(form =>
+            {
+                SelectLuckyItemForm select = new SelectLuckyItemForm();
+                select.Show();
+                ((ComboBox)select.Controls.Find("cbxLuckyItem", true)[0]).SelectedIndex = 1;
+                Press(select, "确定");
+                Assert.Same(Global.CurSchema.LuckyItems[1], select.item);
+                select.Dispose();
+
+                DrawTests.DrawAll(form);
+                select = new SelectLuckyItemForm();
+                select.Show();
+                Press(select, "确定");
+                Assert.Null(select.item);
+                select.Dispose();
+            });
+        }
+
+        /// <summary>
+        /// A dialog opens centred over the draw window, also where the window does not stand at
+        /// the origin (as on a second screen).
+        /// </summary>
+        [Fact]
+        public void DialogOpensCentredOverTheDrawWindow()
+        {
+            DrawTests.Run(form =>
+            {
+                form.Bounds = new Rectangle(200, 100, 800, 600);
+                Form dialog = new Form() { Size = new Size(300, 200) };
+                form.ShowForm(dialog);
+                Assert.Equal(new Point(200 + 400 - dialog.Width / 2, 100 + 300 - dialog.Height / 2), dialog.Location);
+                dialog.Dispose();
             });
         }
 

@@ -104,6 +104,7 @@ namespace LuckyDraw.Tests
             Assert.Equal("市场部", Obremex.LuckyDraw.BLL.NameGroup.get_group(group.Id).GroupName);
             Assert.True(Obremex.LuckyDraw.BLL.NameGroup.delete_group(group));
             Assert.Empty(Obremex.LuckyDraw.BLL.NameGroup.get_group());
+            Assert.Null(Obremex.LuckyDraw.BLL.NameGroup.get_group(group.Id));
         }
 
         [Fact]

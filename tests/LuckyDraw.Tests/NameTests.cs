@@ -56,6 +56,17 @@ namespace LuckyDraw.Tests
         }
 
         [Fact]
+        public void AListThatCannotBeReadLeavesTheGroupAsItWas()
+        {
+            DbFixture.ClearDraw();
+            DbFixture.AddNames("甲", "乙");
+            string path = Path.Combine(Application.StartupPath, "broken.xls");
+            File.WriteAllText(path, "not a spreadsheet");
+            Assert.False(NameManager.ImportExcelNamesToDB(path, 1));
+            Assert.Equal(2, NameManager.LoadNamesFromDB(1).Count);
+        }
+
+        [Fact]
         public void TxtListLeavesOutARepeatedName()
         {
             DbFixture.ClearDraw();

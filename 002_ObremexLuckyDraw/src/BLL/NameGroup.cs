@@ -45,10 +45,13 @@ namespace Obremex.LuckyDraw.BLL
 
         public static Model.NameGroup get_group(int id)
         {
-            // Unlike the by-name overload, this one does not check for a missing row, so an
-            // unknown id reaches item["Id"] on whatever query_first returns.
+            // Like the by-name overload, an unknown id gives null.
             string sql = string.Format("select * from {0} Where Id={1}", Model.NameGroup.TableName, id);
             Hashtable item = SqlLiteHelper.Instance.query_first(sql);
+            if (item == null) {
+                return null;
+            }
+
             Model.NameGroup result = new Model.NameGroup()
             {
                 Id = int.Parse(item["Id"].ToString()),

@@ -1546,6 +1546,7 @@ namespace Obremex.LuckyDraw.Schema
             WaitForm form = new WaitForm();
             form.Begin(CallbackFunction_TestInnerFix);
             form.ShowDialog();
+            form.Dispose();
             // OutputParam is cast straight to bool, so the callback must always return a bool.
             if ((bool)form.OutputParam == false)
             {

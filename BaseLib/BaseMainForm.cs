@@ -180,12 +180,12 @@ namespace BaseLib
 
                 if(string.IsNullOrEmpty(password) == false)
                 {
-                    InputPasswordForm gongkaiDataInputForm = new InputPasswordForm();
-                    if (gongkaiDataInputForm.ShowDialog() != DialogResult.OK)
+                    InputPasswordForm inputPasswordForm = new InputPasswordForm();
+                    if (inputPasswordForm.ShowDialog() != DialogResult.OK)
                     {
                         return;
                     }
-                    if (gongkaiDataInputForm.Password != password)
+                    if (inputPasswordForm.Password != password)
                     {
                         MessageBox.Show("密码不正确，请重新输入");
                         return;

@@ -87,7 +87,6 @@ namespace BaseLib.BLL
             // Duplicate keys return only the first row the query yields.
             string sql = string.Format("select * from {0} where key = '{1}'", Model.Setting.TableName, escape(key));
             List<Hashtable> list = CommonLib.Util.SqlLiteHelper.Instance.query(sql);
-            List<Model.Setting> values = new List<Model.Setting>();
             foreach (Hashtable data in list)
             {
                 Model.Setting model = new Model.Setting();

@@ -17,13 +17,8 @@ namespace BaseLib
     /// </summary>
     public class D2DController : BaseController
     {
-        protected object d2dDraw;
+        protected D2DDraw d2dDraw;
         private Control control;
-
-        private D2DDraw Draw
-        {
-            get { return (D2DDraw)d2dDraw; }
-        }
 
         /// <summary>
         /// Draws on control, with a back buffer of its client size.
@@ -44,12 +39,12 @@ namespace BaseLib
         public virtual void Reset(Control control, int width, int height)
         {
             this.control = control;
-            Draw.CreateSurface(width, height);
+            d2dDraw.CreateSurface(width, height);
         }
 
         public override RenderTarget GetRenderTarget()
         {
-            return Draw.Device;
+            return d2dDraw.Device;
         }
 
         /// <summary>
@@ -57,8 +52,8 @@ namespace BaseLib
         /// </summary>
         public override void BeginDraw()
         {
-            Draw.Device.BeginDraw();
-            Draw.draw();
+            d2dDraw.Device.BeginDraw();
+            d2dDraw.draw();
         }
 
         /// <summary>
@@ -66,8 +61,8 @@ namespace BaseLib
         /// </summary>
         public override void EndDraw()
         {
-            Draw.Device.EndDraw();
-            Draw.Present(control);
+            d2dDraw.Device.EndDraw();
+            d2dDraw.Present(control);
         }
 
         /// <summary>
@@ -80,7 +75,7 @@ namespace BaseLib
 
         public void FillRectangle(Color color, RectangleF rect)
         {
-            Draw.fill_rect(rect, GetResourceValue<SolidColorBrush>(color));
+            d2dDraw.fill_rect(rect, GetResourceValue<SolidColorBrush>(color));
         }
 
         /// <summary>
@@ -88,7 +83,7 @@ namespace BaseLib
         /// </summary>
         public void DrawImage(string filepath, RectangleF dest)
         {
-            Draw.draw_bmp(GetResourceValue<D2DBitmap>(filepath), dest);
+            d2dDraw.draw_bmp(GetResourceValue<D2DBitmap>(filepath), dest);
         }
 
         /// <summary>
@@ -96,7 +91,7 @@ namespace BaseLib
         /// </summary>
         public void DrawImage(string filepath, RectangleF src, RectangleF dest)
         {
-            Draw.draw_bmp(GetResourceValue<D2DBitmap>(filepath), src, dest);
+            d2dDraw.draw_bmp(GetResourceValue<D2DBitmap>(filepath), src, dest);
         }
 
         /// <summary>
@@ -112,10 +107,10 @@ namespace BaseLib
                 {
                     return;
                 }
-                bmp = Draw.load_bmp(filepath);
+                bmp = d2dDraw.load_bmp(filepath);
                 Manager.SetValue(key, bmp);
             }
-            Draw.draw_bmp(bmp, rect);
+            d2dDraw.draw_bmp(bmp, rect);
         }
 
         /// <summary>
@@ -177,7 +172,7 @@ namespace BaseLib
             rt.PushAxisAlignedClip(((RectangleF)rect).toRawRect(), AntialiasMode.Aliased);
             try
             {
-                Draw.draw_text(text, rect.Left + x, pt.Y, tf, brush);
+                d2dDraw.draw_text(text, rect.Left + x, pt.Y, tf, brush);
             }
             finally
             {

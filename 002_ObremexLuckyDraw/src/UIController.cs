@@ -29,8 +29,7 @@ namespace Obremex.LuckyDraw
                 return;
             // The area is attached before render, which reads it from the scene.
             scene.ScrollArea = ResultInOverArea;
-            // Assumes d2dDraw is a SharpDX2D; any other drawer fails the cast.
-            scene.render(((SharpDX2D)d2dDraw).Device, sceneRectangle, this, null);
+            scene.render(d2dDraw.Device, sceneRectangle, this, null);
         }
         public void DrawResultInRect(NewResultScene scene, BaseLib.LuckyResultArea resultArea, string scenceType = "")
         {
@@ -43,7 +42,7 @@ namespace Obremex.LuckyDraw
             if (sceneRectangle.Height <= 0)
                 return;
             scene.resultArea = resultArea;
-            scene.render(((SharpDX2D)d2dDraw).Device, sceneRectangle, this, scenceType);
+            scene.render(d2dDraw.Device, sceneRectangle, this, scenceType);
         }
 
 

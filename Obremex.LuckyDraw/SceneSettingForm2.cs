@@ -210,12 +210,12 @@ namespace Obremex.LuckyDraw
         /// </summary>
         private void ReloadLogoImages()
         {
-            string bgImageFolder = $"{Application.StartupPath}\\Schema\\Images\\Logo\\";
+            string logoImageFolder = $"{Application.StartupPath}\\Schema\\Images\\Logo\\";
             if (Global.CurSchema.Logo.Image == null)
             {
                 return;
             }
-            UIHelper.BindFolder4ComboBox(cbxLogo, bgImageFolder, "", cbxLogo_SelectedIndexChanged, Global.CurSchema.Logo.Image.Name);
+            UIHelper.BindFolder4ComboBox(cbxLogo, logoImageFolder, "", cbxLogo_SelectedIndexChanged, Global.CurSchema.Logo.Image.Name);
         }
 
         private void ReloadBGImages()
@@ -253,9 +253,9 @@ namespace Obremex.LuckyDraw
             // file name stored in the scheme.
             List<Obremex.CommonLib.Model.Dictionary> list = new List<Obremex.CommonLib.Model.Dictionary>();
             list.Add(new Obremex.CommonLib.Model.Dictionary() { Name = "无", Value = "" });
-            string bgImageFolder = $"{Application.StartupPath}\\Schema\\Music\\";
-            Obremex.CommonLib.IO.Path.createFolder(bgImageFolder);
-            DirectoryInfo dir = new DirectoryInfo(bgImageFolder);
+            string musicFolder = $"{Application.StartupPath}\\Schema\\Music\\";
+            Obremex.CommonLib.IO.Path.createFolder(musicFolder);
+            DirectoryInfo dir = new DirectoryInfo(musicFolder);
             FileInfo[] files = dir.GetFiles();
             foreach (FileInfo file in files)
             {
@@ -445,13 +445,13 @@ namespace Obremex.LuckyDraw
             string selectedValue = Obremex.CommonLib.App.Global.config.getValue("LastSchema");
             if (string.IsNullOrEmpty(selectedValue))
                 selectedValue = Global.CurSchema.Name;
-            string bgImageFolder = $"{Application.StartupPath}\\Schema\\";
-            DirectoryInfo dir = new DirectoryInfo(bgImageFolder);
+            string schemaFolder = $"{Application.StartupPath}\\Schema\\";
+            DirectoryInfo dir = new DirectoryInfo(schemaFolder);
             FileInfo[] fileInfoArray = dir.GetFiles();
             foreach (FileInfo file in fileInfoArray)
             {
-                string imgName = Obremex.CommonLib.IO.Path.getFullFileName(file.Name);
-                list.Add(new Obremex.CommonLib.Model.Dictionary() { Name = imgName, Value = imgName });
+                string schemaName = Obremex.CommonLib.IO.Path.getFullFileName(file.Name);
+                list.Add(new Obremex.CommonLib.Model.Dictionary() { Name = schemaName, Value = schemaName });
             }
             // Detached during binding; otherwise setting DataSource would select the first file
             // and call SelectSchema, loading that scheme and restarting the main form.

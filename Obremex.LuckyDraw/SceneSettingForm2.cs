@@ -1626,13 +1626,13 @@ namespace Obremex.LuckyDraw
             if (bcf.ShowDialog() == DialogResult.OK)
             {
                 int count = bcf.count;
-                string t = srcLuckyItem.Title.Caption;
+                string srcTitle = srcLuckyItem.Title.Caption;
                 for (int i = 1; i <= count; i++)
                 {
-                    string str = bcf.format;
+                    string format = bcf.format;
                     LuckyItem item = srcLuckyItem.Clone();
-                    string title = str.Replace("{序号}", i.ToString());
-                    title = title.Replace("{原标题}", t);
+                    string title = format.Replace("{序号}", i.ToString());
+                    title = title.Replace("{原标题}", srcTitle);
                     item.Title.Caption = title;
                     UpdateDGVR(item);
                 }

@@ -452,42 +452,42 @@ namespace Obremex.LuckyDraw
 
         private void cbxGroupCount_TextChanged(object sender, EventArgs e)
         {
-            int gc = 0;
-            if (int.TryParse(this.cbxGroupCount.Text, out gc))
+            int groupCount = 0;
+            if (int.TryParse(this.cbxGroupCount.Text, out groupCount))
             {
-                int c = 0;
+                int luckyCount = 0;
 
-                int.TryParse(this.cbxLuckyCount.Text, out c);
+                int.TryParse(this.cbxLuckyCount.Text, out luckyCount);
                 // An unparsable or non-positive winner count leaves the columns and display option
                 // unchanged.
-                if (c <= 0) { return; }
+                if (luckyCount <= 0) { return; }
 
-                int cc = 1;
-                if (c == 1)
+                int columnCount = 1;
+                if (luckyCount == 1)
                 {
-                    cc = 1;
+                    columnCount = 1;
                 }
                 else
                 {
                     // Columns follow the winners per group, capped at 3. For example, 10 winners
                     // in 2 groups gives 5 per group and 3 columns, and 4 winners in 2 groups gives
                     // 2 columns. A group count of zero or above the winner count gives 1 column.
-                    int abc = gc > 0 ? c / gc : 0;
-                    if (abc <= 0)
+                    int perGroup = groupCount > 0 ? luckyCount / groupCount : 0;
+                    if (perGroup <= 0)
                     {
-                        cc = 1;
+                        columnCount = 1;
                     }
-                    else if (abc <= 3)
+                    else if (perGroup <= 3)
                     {
-                        cc = abc;
+                        columnCount = perGroup;
                     }
                     else
                     {
-                        cc = 3;
+                        columnCount = 3;
                     }
                 }
 
-                this.cbxColumnCount.Text = cc.ToString();
+                this.cbxColumnCount.Text = columnCount.ToString();
 
                 // This is a plain text comparison. When every group holds exactly one winner, the
                 // "only before the draw" display option is selected.

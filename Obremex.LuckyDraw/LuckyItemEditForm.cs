@@ -572,7 +572,6 @@ namespace Obremex.LuckyDraw
 
         private void cbxShowType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var selectedValue = cbxShowType.SelectedValue;
         }
 
         private void rbOrderShowAll_Click(object sender, EventArgs e)

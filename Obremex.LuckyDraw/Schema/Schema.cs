@@ -861,7 +861,7 @@ namespace Obremex.LuckyDraw.Schema
             int left = LuckyItemTitle.Layout.RectOccupy.Left;
             int x = LuckyItemTitle.Layout.RectOccupy.Width / 2;
             int w = s.Width / 2;
-            Global.Controller.DrawText(strText, (LuckyFont)Global.CurSchema.LuckyItemTitle.Font, (RectangleF)LuckyItemTitle.Layout.RectOccupy);
+            Global.Controller.DrawText(strText, Global.CurSchema.LuckyItemTitle.Font, (RectangleF)LuckyItemTitle.Layout.RectOccupy);
         }
         #endregion
 
@@ -1000,7 +1000,7 @@ namespace Obremex.LuckyDraw.Schema
             if (TimeArea.Layout.IsShow)
             {
                 string text = DateTime.Now.ToString("HH:mm:ss");
-                Global.Controller.DrawText(text, (LuckyFont)TimeArea.Font, (RectangleF)TimeArea.Layout.RectOccupy);
+                Global.Controller.DrawText(text, TimeArea.Font, (RectangleF)TimeArea.Layout.RectOccupy);
             }
         }
 

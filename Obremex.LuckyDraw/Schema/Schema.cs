@@ -727,8 +727,6 @@ namespace Obremex.LuckyDraw.Schema
                 }
                 else
                 {
-                    Size size = Global.Controller.MeasureString(SubTitle.Font, SubTitle.Caption);
-                    int x = SubTitle.Layout.RectOwn.Left;
                     Global.Controller.DrawText(SubTitle.Caption, SubTitle.Font, (RectangleF)SubTitle.Layout.RectOccupy);
                 }
             }}
@@ -856,11 +854,6 @@ namespace Obremex.LuckyDraw.Schema
                 }
             }
 
-            Size s = Global.Controller.MeasureString(LuckyItemTitle.Font, strText);
-
-            int left = LuckyItemTitle.Layout.RectOccupy.Left;
-            int x = LuckyItemTitle.Layout.RectOccupy.Width / 2;
-            int w = s.Width / 2;
             Global.Controller.DrawText(strText, Global.CurSchema.LuckyItemTitle.Font, (RectangleF)LuckyItemTitle.Layout.RectOccupy);
         }
         #endregion
@@ -1230,7 +1223,6 @@ namespace Obremex.LuckyDraw.Schema
                     pos.X = pos.X - (int)Global.schemaManager.Bounds.Left;
                     pos.Y = pos.Y - (int)Global.schemaManager.Bounds.Top;
                 }
-                Point ptThisForm = Global.uiManager.MousePoint;
                 if (pos.X < Button.Layout.RectOwn.Right)
                     if (pos.X > Button.Layout.RectOwn.Left)
                         if (pos.Y > Button.Layout.RectOwn.Top)
@@ -2277,7 +2269,6 @@ namespace Obremex.LuckyDraw.Schema
         public void AutoLuckyResultInOverArea(int scrWidth, int scrHeight)
         {
 
-            int itemWidth = Global.CurSchema.ScrollArea.Layout.RectOwn.Width;
             // Starts 20 pixels below whichever title ends lower.
             int maxTop = Math.Max(Global.CurSchema.SubTitle.Layout.RectOccupy.Bottom, Global.CurSchema.Title.Layout.RectOccupy.Bottom);
             maxTop += 20;

@@ -83,47 +83,47 @@ namespace Obremex.LuckyDraw
             int width = 1 + (2 * offset);
             int height = 1 + (2 * offset);
             Rectangle rectOccupy = this.RectOccupy;
-            Rectangle rectangle2 = new Rectangle(rectOccupy.Left - offset, rectOccupy.Top - offset, width, height);
-            if (GdiTools.IsIn(point, rectangle2))
+            Rectangle rectLeftTop = new Rectangle(rectOccupy.Left - offset, rectOccupy.Top - offset, width, height);
+            if (GdiTools.IsIn(point, rectLeftTop))
             {
                 return DragType.LeftTop;
             }
-            Rectangle rectangle3 = new Rectangle(rectOccupy.Left - offset, rectOccupy.Bottom - offset, width, height);
-            if (GdiTools.IsIn(point, rectangle3))
+            Rectangle rectLeftBottom = new Rectangle(rectOccupy.Left - offset, rectOccupy.Bottom - offset, width, height);
+            if (GdiTools.IsIn(point, rectLeftBottom))
             {
                 return DragType.LeftBottom;
             }
-            Rectangle rectangle4 = new Rectangle(rectOccupy.Right - offset, rectOccupy.Bottom - offset, width, height);
-            if (GdiTools.IsIn(point, rectangle4))
+            Rectangle rectRightBottom = new Rectangle(rectOccupy.Right - offset, rectOccupy.Bottom - offset, width, height);
+            if (GdiTools.IsIn(point, rectRightBottom))
             {
                 return DragType.RightBottom;
             }
-            Rectangle rectangle5 = new Rectangle(rectOccupy.Right - offset, rectOccupy.Top - offset, width, height);
-            if (GdiTools.IsIn(point, rectangle5))
+            Rectangle rectRightTop = new Rectangle(rectOccupy.Right - offset, rectOccupy.Top - offset, width, height);
+            if (GdiTools.IsIn(point, rectRightTop))
             {
                 return DragType.RightTop;
             }
             // Left strip: offset either side of the left edge, running down from Top - offset for
             // the full frame height.
-            Rectangle rectangle6 = new Rectangle(rectOccupy.Left - offset, rectOccupy.Top - offset, width, rectOccupy.Height);
-            if (GdiTools.IsIn(point, rectangle6))
+            Rectangle rectLeft = new Rectangle(rectOccupy.Left - offset, rectOccupy.Top - offset, width, rectOccupy.Height);
+            if (GdiTools.IsIn(point, rectLeft))
             {
                 return DragType.Left;
             }
             // Bottom strip runs from Left + offset to the right edge.
-            Rectangle rectangle7 = new Rectangle(rectOccupy.Left + offset, rectOccupy.Bottom - offset, rectOccupy.Width - offset, height);
-            if (GdiTools.IsIn(point, rectangle7))
+            Rectangle rectBottom = new Rectangle(rectOccupy.Left + offset, rectOccupy.Bottom - offset, rectOccupy.Width - offset, height);
+            if (GdiTools.IsIn(point, rectBottom))
             {
                 return DragType.Bottom;
             }
-            Rectangle rectangle8 = new Rectangle(rectOccupy.Right - offset, rectOccupy.Top, width, rectOccupy.Height);
-            if (GdiTools.IsIn(point, rectangle8))
+            Rectangle rectRight = new Rectangle(rectOccupy.Right - offset, rectOccupy.Top, width, rectOccupy.Height);
+            if (GdiTools.IsIn(point, rectRight))
             {
                 return DragType.Right;
             }
             // Top strip spans the frame's width.
-            Rectangle rectangle9 = new Rectangle(rectOccupy.Left, rectOccupy.Top - offset, rectOccupy.Width, height);
-            if (GdiTools.IsIn(point, rectangle9))
+            Rectangle rectTop = new Rectangle(rectOccupy.Left, rectOccupy.Top - offset, rectOccupy.Width, height);
+            if (GdiTools.IsIn(point, rectTop))
             {
                 return DragType.Top;
             }

@@ -409,52 +409,52 @@ namespace Obremex.LuckyDraw
             int spaceTop = this.SpaceTop;
             int spaceRight = this.SpaceRight;
             int spaceBottom = this.SpaceBottom;
-            int num5 = mousePoint.X - base.BeginDragMousePoint.X;
-            int num6 = mousePoint.Y - base.BeginDragMousePoint.Y;
+            int dx = mousePoint.X - base.BeginDragMousePoint.X;
+            int dy = mousePoint.Y - base.BeginDragMousePoint.Y;
             switch (base.DragType)
             {
                 case DragType.Left:
-                    // Mouse moving left gives a negative num5, so the left margin grows. Example:
-                    // num5 = -15 on a margin of 5 makes it 20.
-                    this.SpaceLeft -= num5;
+                    // Mouse moving left gives a negative dx, so the left margin grows. Example:
+                    // dx = -15 on a margin of 5 makes it 20.
+                    this.SpaceLeft -= dx;
                     break;
 
                 case DragType.LeftTop:
-                    this.SpaceLeft -= num5;
-                    this.SpaceTop -= num6;
+                    this.SpaceLeft -= dx;
+                    this.SpaceTop -= dy;
                     break;
 
                 case DragType.LeftBottom:
-                    this.SpaceLeft -= num5;
-                    this.SpaceBottom += num6;
+                    this.SpaceLeft -= dx;
+                    this.SpaceBottom += dy;
                     break;
 
                 case DragType.Right:
-                    this.SpaceRight += num5;
+                    this.SpaceRight += dx;
                     break;
 
                 case DragType.RightTop:
-                    this.SpaceRight += num5;
-                    this.SpaceTop -= num6;
+                    this.SpaceRight += dx;
+                    this.SpaceTop -= dy;
                     break;
 
                 case DragType.RightBottom:
-                    this.SpaceRight += num5;
-                    this.SpaceBottom += num6;
+                    this.SpaceRight += dx;
+                    this.SpaceBottom += dy;
                     break;
 
                 case DragType.Top:
-                    this.SpaceTop -= num6;
+                    this.SpaceTop -= dy;
                     break;
 
                 case DragType.Bottom:
-                    this.SpaceBottom += num6;
+                    this.SpaceBottom += dy;
                     break;
 
                 // A move changes only the offsets; the margins stay as they were.
                 case DragType.In:
-                    this.XOffset += num5;
-                    this.YOffset += num6;
+                    this.XOffset += dx;
+                    this.YOffset += dy;
                     break;
             }
             // Rejects a frame narrower or shorter than 10 pixels by restoring the old margins.

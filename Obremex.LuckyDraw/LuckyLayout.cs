@@ -267,8 +267,8 @@ namespace Obremex.LuckyDraw
         /// </summary>
         protected void DrawRectangle(BaseLib.BaseController controller)
         {
-            Color rectangle = base.IsActive ? Color.Red : ColorDefine.Rectangle;
-            controller.DrawRectangle(rectangle, this.RectOccupy, false);
+            Color color = base.IsActive ? Color.Red : ColorDefine.Rectangle;
+            controller.DrawRectangle(color, this.RectOccupy, false);
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace Obremex.LuckyDraw
         public LuckyFont Clone()
         {
             // ClearType is copied here but not by CopyFrom.
-            LuckyFont lf = new LuckyFont
+            return new LuckyFont
             {
                 Family = this.Family,
                 Size = this.Size,
@@ -40,8 +40,6 @@ namespace Obremex.LuckyDraw
                 ClearType = this.ClearType,
                 Position = this.Position
             };
-
-            return lf;
         }
 
         #endregion

@@ -154,7 +154,7 @@ namespace Obremex.LuckyDraw
 
         public static LuckyFont LoadFromXml(XmlNode node, string name = "Font")
         {
-            LuckyFont cs = new LuckyFont();
+            LuckyFont lf = new LuckyFont();
 
             // A missing element yields defaults of 48 point yellow, unlike the constructor's 14
             // point white.
@@ -162,15 +162,15 @@ namespace Obremex.LuckyDraw
             if (root == null) //新增项目，要么Setup要么Schema新增项目
             {
                 //默认值
-                cs.Size = 48;
-                cs.Family = "黑体";
-                cs.Style = FontStyle.Regular;
-                cs.Weight = FontStyle.Regular;
+                lf.Size = 48;
+                lf.Family = "黑体";
+                lf.Style = FontStyle.Regular;
+                lf.Weight = FontStyle.Regular;
 
-                cs.Color = Color.Yellow;
-                cs.StrikeOut = FontStyle.Regular;
-                cs.Position = ShowPosition.MM;
-                return cs;
+                lf.Color = Color.Yellow;
+                lf.StrikeOut = FontStyle.Regular;
+                lf.Position = ShowPosition.MM;
+                return lf;
             }
             if (root == null) return null;
 
@@ -181,7 +181,7 @@ namespace Obremex.LuckyDraw
                 switch (nodeName)
                 {
                     case "Family":
-                        cs.Family = item.InnerText;
+                        lf.Family = item.InnerText;
                         break;
                     case "Size":
                         // Zero or negative becomes 14, text that does not parse becomes 48.
@@ -192,11 +192,11 @@ namespace Obremex.LuckyDraw
                             {
                                 sz = 14;
                             }
-                            cs.Size = sz;
+                            lf.Size = sz;
                         }
                         else
                         {
-                            cs.Size = 48;
+                            lf.Size = 48;
                         }
                         break;
                     case "Style":
@@ -204,47 +204,47 @@ namespace Obremex.LuckyDraw
                         // survive a save and reload.
                         if (item.InnerText == "Italic")
                         {
-                            cs.Style = FontStyle.Italic;
+                            lf.Style = FontStyle.Italic;
                         }
                         else
                         {
-                            cs.Style = FontStyle.Regular;
+                            lf.Style = FontStyle.Regular;
                         }
                         break;
                     case "Weight":
                         if (item.InnerText == "Bold")
                         {
-                            cs.Weight = FontStyle.Bold;
+                            lf.Weight = FontStyle.Bold;
                         }
                         else
                         {
-                            cs.Weight = FontStyle.Regular;
+                            lf.Weight = FontStyle.Regular;
                         }
                         break;
                     case "Color":
                         // Parses HTML colour text as written by ToHtml in SaveToXml; a bad value
                         // throws.
-                        cs.Color = ColorTranslator.FromHtml(item.InnerText);
+                        lf.Color = ColorTranslator.FromHtml(item.InnerText);
                         break;
                     case "StrikeOut":
                         if (item.InnerText == "1")
                         {
-                            cs.StrikeOut = FontStyle.Strikeout;
+                            lf.StrikeOut = FontStyle.Strikeout;
                         }
                         else
                         {
-                            cs.StrikeOut = FontStyle.Regular;
+                            lf.StrikeOut = FontStyle.Regular;
                         }
                         break;
                     case "Position":
                         // Must be an exact ShowPosition name or this throws.
-                        cs.Position = (ShowPosition)Enum.Parse(typeof(ShowPosition), item.InnerText);
+                        lf.Position = (ShowPosition)Enum.Parse(typeof(ShowPosition), item.InnerText);
                         break;
                 }
                 #endregion
             }
 
-            return cs;
+            return lf;
         }
 
         public XmlNode SaveToXml(XmlDocument document, string name = "Font")

@@ -255,31 +255,31 @@ namespace Obremex.LuckyDraw
             family.InnerText = this.Family;
             root.AppendChild(family);
 
-            XmlNode childNode2 = document.CreateElement("Size");
+            XmlNode size = document.CreateElement("Size");
             // Written with the current culture, and TryParse reads it back with the current
             // culture too.
-            childNode2.InnerText = this.Size.ToString();
-            root.AppendChild(childNode2);
+            size.InnerText = this.Size.ToString();
+            root.AppendChild(size);
 
-            XmlNode childNode3 = document.CreateElement("Style");
-            childNode3.InnerText = this.Style.ToString();
-            root.AppendChild(childNode3);
+            XmlNode style = document.CreateElement("Style");
+            style.InnerText = this.Style.ToString();
+            root.AppendChild(style);
 
-            XmlNode childNode4 = document.CreateElement("Weight");
-            childNode4.InnerText = this.Weight.ToString();
-            root.AppendChild(childNode4);
+            XmlNode weight = document.CreateElement("Weight");
+            weight.InnerText = this.Weight.ToString();
+            root.AppendChild(weight);
 
-            XmlNode childNode5 = document.CreateElement("Color");
-            childNode5.InnerText = ColorTranslator.ToHtml(this.Color);
-            root.AppendChild(childNode5);
+            XmlNode color = document.CreateElement("Color");
+            color.InnerText = ColorTranslator.ToHtml(this.Color);
+            root.AppendChild(color);
 
-            XmlNode childNode6 = document.CreateElement("StrikeOut");
-            childNode6.InnerText = StrikeOut == System.Drawing.FontStyle.Strikeout ? "1" : "0";
-            root.AppendChild(childNode6);
+            XmlNode strikeOut = document.CreateElement("StrikeOut");
+            strikeOut.InnerText = StrikeOut == System.Drawing.FontStyle.Strikeout ? "1" : "0";
+            root.AppendChild(strikeOut);
 
-            XmlNode childNode7 = document.CreateElement("Position");
-            childNode7.InnerText = Enum.GetName(typeof(ShowPosition), Position);
-            root.AppendChild(childNode7);
+            XmlNode position = document.CreateElement("Position");
+            position.InnerText = Enum.GetName(typeof(ShowPosition), Position);
+            root.AppendChild(position);
 
             return root;
         }

@@ -579,7 +579,7 @@ namespace Obremex.LuckyDraw
                     }
                     //显示中奖名单
                     int sliderShowLuckyNameWindowHandle = Global.CurSchema.Controller.Handler;
-                    WinAPI.SendMessage(sliderShowLuckyNameWindowHandle, 1025, 1, 0);
+                    WinAPI.SendMessage(sliderShowLuckyNameWindowHandle, MainForm.WM_LUCKY_RESULT, 1, 0);
                     //播放中奖的声音
                     if (!string.IsNullOrEmpty(Global.CurSchema.GoalMusic.Name))
                     {

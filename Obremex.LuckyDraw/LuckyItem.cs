@@ -425,7 +425,7 @@ namespace Obremex.LuckyDraw
             if (scrollType == "Text")
             {
                 if(Global.CurSchema.IsShowBGAlpha)
-                    backColor = System.Drawing.Color.FromArgb(255-Global.CurSchema.ShowBGAlpha, (int)BaseController.HalfTransparent.R, BaseController.HalfTransparent.G, BaseController.HalfTransparent.B);
+                    backColor = System.Drawing.Color.FromArgb(255-Global.CurSchema.ShowBGAlpha, BaseController.HalfTransparent.R, BaseController.HalfTransparent.G, BaseController.HalfTransparent.B);
             }
             int cur_index = 0;
             for (int r = 0; r < rowCount; r++)
@@ -628,7 +628,7 @@ namespace Obremex.LuckyDraw
                     {
                         PrintEntity pe = new PrintEntity();
                         pe.goals.AddRange(goals);
-                        pe.li =(LuckyItem) this;
+                        pe.li = this;
                         PrintManager.Instance.caches.Enqueue(DateTime.Now.Ticks.ToString(), pe);
                     }
                     else if (printMode == "EveryLI")
@@ -636,8 +636,8 @@ namespace Obremex.LuckyDraw
                         if (this.LuckyCount == this.Luckys.Count)
                         {
                             PrintEntity pe = new PrintEntity();
-                            pe.goals.AddRange((List<Goal>)this.Luckys);
-                            pe.li = (LuckyItem)this;
+                            pe.goals.AddRange(this.Luckys);
+                            pe.li = this;
                             PrintManager.Instance.caches.Enqueue(DateTime.Now.Ticks.ToString(), pe);
                         }
                     }

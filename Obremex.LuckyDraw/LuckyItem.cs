@@ -156,9 +156,9 @@ namespace Obremex.LuckyDraw
             string unit = "名";
             if (!string.IsNullOrEmpty(Global.CurSchema.LuckyItemUnit))
                 unit = Global.CurSchema.LuckyItemUnit;
-            string show_name_ount = LuckyCount.ToString() + unit;
+            string show_name_count = LuckyCount.ToString() + unit;
             if (!totalCountIsShow)
-                show_name_ount = "";
+                show_name_count = "";
             string show_name = Title.Caption;
             if (Global.CurSchema.LuckyItemTitle.IsShowGroupName&&GroupCount>1)
             {
@@ -166,7 +166,7 @@ namespace Obremex.LuckyDraw
             }
             SizeF show_name_size = Global.Controller.MeasureString(Global.CurSchema.ScrollArea.Font, show_name);
             SizeF show_number_size = Global.Controller.MeasureString(Global.CurSchema.ScrollArea.Font, Title.Caption);
-            SizeF show_name_count_size = Global.Controller.MeasureString(Global.CurSchema.ScrollArea.Font, show_name_ount);
+            SizeF show_name_count_size = Global.Controller.MeasureString(Global.CurSchema.ScrollArea.Font, show_name_count);
             SizeF show_range_size = Global.Controller.MeasureString(Global.CurSchema.ScrollArea.Font, show_range_index);
             int space = 10;
             float total_width = show_name_size.Width + space + show_number_size.Width + space + show_name_count_size.Width;
@@ -177,7 +177,7 @@ namespace Obremex.LuckyDraw
             x += space + show_name_size.Width;
             ShowTitle += PrizeName;
             x += space + show_number_size.Width;
-            ShowTitle += show_name_ount;
+            ShowTitle += show_name_count;
             if (Global.CurSchema.LuckyItemTitle.IsShowRangeIndex)
             {
                 x += space + show_name_count_size.Width;
@@ -727,8 +727,8 @@ namespace Obremex.LuckyDraw
         private string get_except_ids(bool isPrepare)
         {
             var fixCheatMen = BLL.CheatMan.query_by_number(Title.Caption, CheatType.Fix);
-            var rangeCheatMeng = BLL.CheatMan.query_by_number(Title.Caption, CheatType.Range);
-            var blackCheatMeng = BLL.CheatMan.query_by_number(Title.Caption, CheatType.Black);
+            var rangeCheatMen = BLL.CheatMan.query_by_number(Title.Caption, CheatType.Range);
+            var blackCheatMen = BLL.CheatMan.query_by_number(Title.Caption, CheatType.Black);
             //remove fix LuckyNumbers which CheatGoal group isnot current GroupIndex
             var remove_people = new List<CheatMan>();
             foreach (CheatMan p in fixCheatMen)
@@ -738,7 +738,7 @@ namespace Obremex.LuckyDraw
                     remove_people.Add(p);
             }
             string showCheatMenCaptions = "";
-            foreach (CheatMan p in blackCheatMeng)
+            foreach (CheatMan p in blackCheatMen)
             {
                 showCheatMenCaptions += string.Format("{0},", p.NameId);
             }
@@ -968,21 +968,21 @@ namespace Obremex.LuckyDraw
         {
             int count = CancelCount;
             var fixCM = BLL.CheatMan.query_by_number(Title.Caption, CheatType.Fix);
-            var rangeCheatMeng = BLL.CheatMan.query_by_number(Title.Caption, CheatType.Range);
-            var cheatMen = BLL.CheatMan.query_by_number(Title.Caption, CheatType.Black);
+            var rangeCheatMen = BLL.CheatMan.query_by_number(Title.Caption, CheatType.Range);
+            var blackCheatMen = BLL.CheatMan.query_by_number(Title.Caption, CheatType.Black);
             prepare_goals.Clear();
             string prepareExceptIDStr = "";
             foreach (var p in BLL.Goal.query(Number, Goal.get_list_status(99), -1))
                 prepareExceptIDStr += string.Format("{0},", p.NameId);
-            foreach (var p in cheatMen)
+            foreach (var p in blackCheatMen)
                 prepareExceptIDStr += string.Format("{0},", p.NameId);
             if (prepareExceptIDStr.Length > 0)
                 prepareExceptIDStr = prepareExceptIDStr.Substring(0, prepareExceptIDStr.Length - 1);
             if (Global.Instance.IsRunCheatMode){
-                if (rangeCheatMeng.Count > 0 && rangeCheatMeng.Count > count)
+                if (rangeCheatMen.Count > 0 && rangeCheatMen.Count > count)
                 {
                     string cheatIDStr = "";
-                    foreach (var p in rangeCheatMeng)
+                    foreach (var p in rangeCheatMen)
                         cheatIDStr += string.Format("{0},", p.NameId);
                     if (cheatIDStr.Length > 0)
                         cheatIDStr = cheatIDStr.Substring(0, cheatIDStr.Length - 1);
@@ -1063,16 +1063,16 @@ namespace Obremex.LuckyDraw
         public bool pre_generate_goal_names()
         {
             int count = this.LuckyCount - this.DidCount;
-            var blackCheatMeng = BLL.CheatMan.query_by_number(Title.Caption, CheatType.Black);
+            var blackCheatMen = BLL.CheatMan.query_by_number(Title.Caption, CheatType.Black);
             var fixCM = BLL.CheatMan.query_by_number(Title.Caption, CheatType.Fix);
-            var rangeCheatMeng = BLL.CheatMan.query_by_number(Title.Caption, CheatType.Range);
+            var rangeCheatMen = BLL.CheatMan.query_by_number(Title.Caption, CheatType.Range);
             prepare_goals.Clear();
             string prepareExceptIDStr = get_except_ids(true);
             if (prepareExceptIDStr == null)
                 return false;
             if (Global.Instance.IsRunCheatMode)
             {
-                if(fixCM.Count==0&&rangeCheatMeng.Count==0)
+                if(fixCM.Count==0&&rangeCheatMen.Count==0)
                     prepare_goals = BLL.LuckyName.query_random(count, IsAllowRepeatGoal, true, prepareExceptIDStr,"","");
                 else
                 {
@@ -1195,9 +1195,9 @@ namespace Obremex.LuckyDraw
                         prepare_goals = BLL.LuckyName.query_random(count, IsAllowRepeatGoal, true, prepareExceptIDStr, cheatIDStr, "");
                     }
                     }
-                    else if (rangeCheatMeng.Count > 0 && rangeCheatMeng.Count > count)
+                    else if (rangeCheatMen.Count > 0 && rangeCheatMen.Count > count)
                     {
-                        foreach (var p in rangeCheatMeng)
+                        foreach (var p in rangeCheatMen)
                             cheatIDStr += string.Format("{0},", p.NameId);
                         if (cheatIDStr.Length > 0)
                             cheatIDStr = cheatIDStr.Substring(0, cheatIDStr.Length - 1);
@@ -1280,8 +1280,8 @@ namespace Obremex.LuckyDraw
         public void pre_generate_show_names()
         {
             var fixCM = BLL.CheatMan.query_by_number(Title.Caption, CheatType.Fix);
-            var rangeCheatMeng = BLL.CheatMan.query_by_number(Title.Caption, CheatType.Range);
-            var blackCheatMeng = BLL.CheatMan.query_by_number(Title.Caption, CheatType.Black);
+            var rangeCheatMen = BLL.CheatMan.query_by_number(Title.Caption, CheatType.Range);
+            var blackCheatMen = BLL.CheatMan.query_by_number(Title.Caption, CheatType.Black);
             int count = 0;
             if (this.IsAppendMode)
             {
@@ -1294,7 +1294,7 @@ namespace Obremex.LuckyDraw
                 string prepareExceptIDStr = "";
             if (Global.Instance.IsRunCheatMode)
             {
-                if(fixCM.Count==0&&rangeCheatMeng.Count==0)
+                if(fixCM.Count==0&&rangeCheatMen.Count==0)
                     prepare_show_names = BLL.LuckyName.query_random(max_cache_count, IsAllowRepeatGoal, false, prepareExceptIDStr, "", "");
                 else
                 {
@@ -1332,9 +1332,9 @@ namespace Obremex.LuckyDraw
                             cheatIDStr = cheatIDStr.Substring(0, cheatIDStr.Length - 1);
                     }
                     }
-                    else if (rangeCheatMeng.Count > 0 && rangeCheatMeng.Count > count)
+                    else if (rangeCheatMen.Count > 0 && rangeCheatMen.Count > count)
                     {
-                        foreach (var p in rangeCheatMeng)
+                        foreach (var p in rangeCheatMen)
                             cheatIDStr += string.Format("{0},", p.NameId);
                         if (cheatIDStr.Length > 0)
                             cheatIDStr = cheatIDStr.Substring(0, cheatIDStr.Length - 1);
@@ -1478,9 +1478,9 @@ namespace Obremex.LuckyDraw
                 luckyItem.LIShowType = LIShowType.Once;
             else if (lis == LIShowType.Always.ToString())
                 luckyItem.LIShowType = LIShowType.Always;
-            XmlAttribute att_ISSafs = node.Attributes["IsAllowRepeatGoal"];
-            if (att_ISSafs != null)
-                luckyItem.IsAllowRepeatGoal = att_ISSafs.Value == "1" ? true : false;
+            XmlAttribute att_isAllowRepeatGoal = node.Attributes["IsAllowRepeatGoal"];
+            if (att_isAllowRepeatGoal != null)
+                luckyItem.IsAllowRepeatGoal = att_isAllowRepeatGoal.Value == "1" ? true : false;
             else
                 luckyItem.IsAllowRepeatGoal = false;
             luckyItem.IsHiddenInStartPage = Xml.ReadBoolAttributeValue(node, "IsHiddenInStartPage", false);

@@ -710,19 +710,19 @@ namespace Obremex.LuckyDraw
                 return new List<Model.LuckyName>();
             int max_index = prepare_show_names.Count;
             int min_index = 0;
-            List<Model.LuckyName> ss = new List<Model.LuckyName>();
+            List<Model.LuckyName> result = new List<Model.LuckyName>();
             Random rad = new Random((int)DateTime.Now.Ticks);
             List<Model.LuckyName> all = new List<Model.LuckyName>();
             all.AddRange(prepare_show_names);
             for (int i = 1; i <= count; i++)
             {
                 int ri = rad.Next(min_index, max_index);
-                Model.LuckyName old_lottery_index = all[ri];
+                Model.LuckyName name = all[ri];
                 all[ri] = all[min_index];
-                ss.Add(old_lottery_index);
+                result.Add(name);
                 min_index++;
             }
-            return ss;
+            return result;
         }
         private string get_except_ids(bool isPrepare)
         {
@@ -737,15 +737,15 @@ namespace Obremex.LuckyDraw
                 if (p.GroupIndex != this.CurGroupIndex)
                     remove_people.Add(p);
             }
-            string showCheatMenCaptions = "";
+            string exceptIds = "";
             foreach (CheatMan p in blackCheatMen)
             {
-                showCheatMenCaptions += string.Format("{0},", p.NameId);
+                exceptIds += string.Format("{0},", p.NameId);
             }
             foreach (CheatMan p in remove_people)
             {
                 fixCheatMen.Remove(p);
-                showCheatMenCaptions +=string.Format("{0},",p.NameId);
+                exceptIds +=string.Format("{0},",p.NameId);
             }
             List<LuckyItem> arr_li = new List<LuckyItem>();
             arr_li.AddRange(Global.CurSchema.LuckyItems);
@@ -797,7 +797,7 @@ namespace Obremex.LuckyDraw
             }
 
             foreach (DictionaryEntry p in ht)
-                showCheatMenCaptions += string.Format("{0},", p.Key.ToString());
+                exceptIds += string.Format("{0},", p.Key.ToString());
             foreach (var li in Global.CurSchema.LuckyItems)
             {
                 if (li.Title.Caption == this.Title.Caption)
@@ -815,14 +815,14 @@ namespace Obremex.LuckyDraw
                     if (black_ids.Length > 0)
                         black_ids = black_ids.Substring(0, black_ids.Length - 1);
                     foreach (Model.LuckyName name in BLL.LuckyName.query_random(li.LuckyCount, IsAllowRepeatGoal, isPrepare, black_ids, "", ""))
-                        showCheatMenCaptions += string.Format("{0},", name.Id);
+                        exceptIds += string.Format("{0},", name.Id);
                 }
             }
-            if (showCheatMenCaptions.Length > 0)
-                showCheatMenCaptions = showCheatMenCaptions.Substring(0, showCheatMenCaptions.Length - 1);
+            if (exceptIds.Length > 0)
+                exceptIds = exceptIds.Substring(0, exceptIds.Length - 1);
             if(Obremex.CommonLib.App.Global.IsDebugMode)
-                Obremex.CommonLib.App.Log.OutputInfo("ids:" + showCheatMenCaptions);
-            return showCheatMenCaptions;
+                Obremex.CommonLib.App.Log.OutputInfo("ids:" + exceptIds);
+            return exceptIds;
         }
         /// <summary>
         /// 验证抽奖结果是否合法
@@ -905,9 +905,9 @@ namespace Obremex.LuckyDraw
                 foreach (var guy in fixCM)
                 {
                     bool hasInWhiteList = false;
-                    foreach (var showname in preGoalNames)
+                    foreach (var name in preGoalNames)
                     {
-                        if (showname.Id == guy.NameId)
+                        if (name.Id == guy.NameId)
                         {
                             hasInWhiteList = true;
                             break;
@@ -944,16 +944,16 @@ namespace Obremex.LuckyDraw
             {
                 foreach (Model.LuckyName name in preGoalNames)
                 {
-                    bool isClont = false;
+                    bool hasInBlackList = false;
                     foreach (CheatMan who in blackCM)
                     {
                         if (name.Id == who.NameId)
                         {
-                            isClont = true;
+                            hasInBlackList = true;
                             break;
                         }
                     }
-                    if (isClont)
+                    if (hasInBlackList)
                     {
                         Obremex.CommonLib.App.Log.OutputInfo(string.Format("{0}抽奖名单出现在指定的黑名单中，需要重新设置黑名单逻辑", Title.Caption));
                         return false;
@@ -1009,9 +1009,9 @@ namespace Obremex.LuckyDraw
                     ///先计算数据库中已经有多少人不需要配额的人员了
                     var allNameOK10 = BLL.Goal.query(Title.Caption, Goal.get_list_status(10), -1);
                     int db_count = 0;
-                    foreach (Goal gg in allNameOK10)
+                    foreach (Goal goal in allNameOK10)
                     {
-                        if (BLL.NameGroup.get_group(BLL.LuckyName.query(gg.NameId).GroupId).GroupName == quota.GroupName)
+                        if (BLL.NameGroup.get_group(BLL.LuckyName.query(goal.NameId).GroupId).GroupName == quota.GroupName)
                             db_count++;
                     }
                     if (db_count >= quota.Count)
@@ -1041,7 +1041,7 @@ namespace Obremex.LuckyDraw
             int cur_index = 1;
             int cur_batch_id = this.BatchId;
             
-            List<Goal> query_goals1 = new List<Goal>();
+            List<Goal> goals_to_add = new List<Goal>();
             foreach (var name in prepare_goals)
             {
                 Goal goal = new Goal();
@@ -1053,10 +1053,10 @@ namespace Obremex.LuckyDraw
                 goal.Time = DateTime.Now;
                 goal.Status = GoalStatus.Prepare;
                 goal.IsAllowRepeat = IsAllowRepeatGoal?1:0;
-                query_goals1.Add(goal);
+                goals_to_add.Add(goal);
                 cur_index++;
             }
-            BLL.Goal.batch_add(query_goals1);
+            BLL.Goal.batch_add(goals_to_add);
             return true;
         }
         
@@ -1100,15 +1100,15 @@ namespace Obremex.LuckyDraw
                                 fix_ids = fix_ids.Substring(0, fix_ids.Length - 1);
                             if (last_for_random > 0)
                             {
-                                var ass = new List<Model.LuckyName>();
+                                var random_names = new List<Model.LuckyName>();
                                 if (prepareExceptIDStr.Length > 0)
                                 {
                                     string update_id = prepareExceptIDStr+","+fix_ids;
-                                    ass = BLL.LuckyName.query_random(last_for_random, IsAllowRepeatGoal, true, update_id, "", "");
+                                    random_names = BLL.LuckyName.query_random(last_for_random, IsAllowRepeatGoal, true, update_id, "", "");
                                 }
                                 else
-                                    ass = BLL.LuckyName.query_random(last_for_random, IsAllowRepeatGoal, true, fix_ids, "", "");
-                                prepare_goals.AddRange(ass);
+                                    random_names = BLL.LuckyName.query_random(last_for_random, IsAllowRepeatGoal, true, fix_ids, "", "");
+                                prepare_goals.AddRange(random_names);
                             }
                         }
                         else
@@ -1258,7 +1258,7 @@ namespace Obremex.LuckyDraw
             int last_index = BLL.Goal.get_last_index(Number);
             int cur_index = 1;
             int cur_batch_id = this.BatchId;
-            List<Goal> query_goals1 = new List<Goal>();
+            List<Goal> goals_to_add = new List<Goal>();
             foreach (var name in prepare_goals)
             {
                 Goal goal = new Goal();
@@ -1270,10 +1270,10 @@ namespace Obremex.LuckyDraw
                 goal.Time = DateTime.Now;
                 goal.Status = GoalStatus.Prepare;
                 goal.IsAllowRepeat = IsAllowRepeatGoal?1:0;
-                query_goals1.Add(goal);
+                goals_to_add.Add(goal);
                 cur_index++;
             }
-            BLL.Goal.batch_add(query_goals1);
+            BLL.Goal.batch_add(goals_to_add);
             return pre_verify_results(prepare_goals);
         }
         

@@ -171,16 +171,12 @@ namespace Obremex.LuckyDraw
             int space = 10;
             float total_width = show_name_size.Width + space + show_number_size.Width + space + show_name_count_size.Width;
             float total_height = Math.Max(Math.Max(show_name_size.Height, show_number_size.Height), Math.Max(show_name_count_size.Height, show_range_size.Height));
-            float x = scrWidth / 2 - total_width / 2;
             ShowTitle = "";
             ShowTitle += show_name;
-            x += space + show_name_size.Width;
             ShowTitle += PrizeName;
-            x += space + show_number_size.Width;
             ShowTitle += show_name_count;
             if (Global.CurSchema.LuckyItemTitle.IsShowRangeIndex)
             {
-                x += space + show_name_count_size.Width;
                 ShowTitle += show_range_index;
             }
 
@@ -563,7 +559,6 @@ namespace Obremex.LuckyDraw
                 {
                     Global.Instance.gDateTime = DateTime.Now;
                     Global.Instance.gTestFlag = true;
-                    DateTime start_time = DateTime.Now;
                     LuckyResult result = new LuckyResult();
                     result.LuckyItem = this;
                     int index = BLL.Goal.get_last_index(this.Number);
@@ -747,10 +742,6 @@ namespace Obremex.LuckyDraw
                 fixCheatMen.Remove(p);
                 exceptIds +=string.Format("{0},",p.NameId);
             }
-            List<LuckyItem> arr_li = new List<LuckyItem>();
-            arr_li.AddRange(Global.CurSchema.LuckyItems);
-            if (Global.CurSchema.IsDescOrder)
-                arr_li.Reverse();
             Hashtable ht = new Hashtable();
             
             List<LuckyItem > li_sorts=new List<LuckyItem> ();
@@ -1212,8 +1203,6 @@ namespace Obremex.LuckyDraw
             if(!this.IsGoalByOrderInWhiteNames)
             {
                 List<Model.LuckyName> new_list=new List<Model.LuckyName>();
-                var random_list = new List<Model.LuckyName>();
-                random_list.AddRange(prepare_goals);
                 var rad = new Random((int)DateTime.Now.Ticks);
                 int count1 = prepare_goals.Count;
                 for(int i=0;i<count1;i++)
@@ -1510,8 +1499,6 @@ namespace Obremex.LuckyDraw
             XmlAttribute att_rowSpace = node.Attributes["RowSpace"];
             if (att_rowSpace != null)
             {
-                int iii=5;
-                int.TryParse(att_rowSpace.Value, out iii);
                 luckyItem.RowSpace = int.Parse(att_rowSpace.Value);
             }
             else

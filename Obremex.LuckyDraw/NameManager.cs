@@ -152,10 +152,10 @@ namespace Obremex.LuckyDraw
                 && BLL.LuckyName.batch_add(names);
         }
 
-        public static List<LuckyName> LoadNamesFromExcel(string fileapth, int groupId)
+        public static List<LuckyName> LoadNamesFromExcel(string filepath, int groupId)
         {
             WaitForm wait = new WaitForm();
-            wait.InputParam1 = fileapth;
+            wait.InputParam1 = filepath;
             wait.InputParam2 = groupId;
             wait.Begin(CallbackFunction_ImportExcel);
             wait.ShowDialog();

@@ -113,9 +113,9 @@ namespace Obremex.LuckyDraw.BLL
         public static bool batch_add(List<Model.Goal> models)
         {
             List<string> items = new List<string>();
-            foreach (Model.Goal mode in models)
+            foreach (Model.Goal model in models)
             {
-                string sql = sql_add(mode);
+                string sql = sql_add(model);
                 items.Add(sql);
             }
             return SqlLiteHelper.Instance.batchInsert(items);

@@ -360,8 +360,8 @@ namespace Obremex.LuckyDraw.BLL
                 where += string.Format(" and GroupId={0}", groupId);
             }
             if (!string.IsNullOrEmpty(name)) {
-                string lip_name = SqlLiteHelper.Instance.replace_keword_for_string(name);
-                where += string.Format(" and ShowName like '%{0}%'", lip_name);
+                string show_name = SqlLiteHelper.Instance.replace_keword_for_string(name);
+                where += string.Format(" and ShowName like '%{0}%'", show_name);
             }
 
             sql = string.Format("{0} {1} {2}", sql, where, order_by);

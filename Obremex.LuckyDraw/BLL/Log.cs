@@ -55,8 +55,7 @@ namespace Obremex.LuckyDraw.BLL
             string message = (model.Message ?? "").Replace("'", "''");
             // Time is written as text "yyyy-MM-dd HH:mm:ss", so the "order by Time" in query sorts
             // correctly only because this fixed-width format sorts the same as the time itself.
-            string sql = string.Format("insert into {0} (BizCode, Message, Time) values ('{1}', '{2}', '{3}')", Model.Log.TableName, bizCode, message, TimeHelper.ToString(model.Time, "yyyy-MM-dd HH:mm:ss"));
-            return sql;
+            return string.Format("insert into {0} (BizCode, Message, Time) values ('{1}', '{2}', '{3}')", Model.Log.TableName, bizCode, message, TimeHelper.ToString(model.Time, "yyyy-MM-dd HH:mm:ss"));
         }
 
         public static string sql_update(Model.Log model)
@@ -65,8 +64,7 @@ namespace Obremex.LuckyDraw.BLL
             string message = (model.Message ?? "").Replace("'", "''");
             // Placeholder {1} is the Id, used only in the where clause; {2} to {4} are the new
             // values, so argument order differs from placeholder order in the text.
-            string sql = string.Format("update {0} set BizCode='{2}', Message='{3}', Time='{4}' where Id={1}", Model.Log.TableName, model.Id, bizCode, message, TimeHelper.ToString(model.Time, "yyyy-MM-dd HH:mm:ss"));
-            return sql;
+            return string.Format("update {0} set BizCode='{2}', Message='{3}', Time='{4}' where Id={1}", Model.Log.TableName, model.Id, bizCode, message, TimeHelper.ToString(model.Time, "yyyy-MM-dd HH:mm:ss"));
         }
 
         public static bool add(LogType bizCode, string message)

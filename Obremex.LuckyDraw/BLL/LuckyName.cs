@@ -180,7 +180,7 @@ namespace Obremex.LuckyDraw.BLL
         {
             // All five columns are read with ToString, so a NULL PictureName or PicturePath in a
             // row makes this throw.
-            Model.LuckyName model = new Model.LuckyName()
+            return new Model.LuckyName()
             {
                 Id = int.Parse(result["Id"].ToString()),
                 ShowName = result["ShowName"].ToString(),
@@ -188,7 +188,6 @@ namespace Obremex.LuckyDraw.BLL
                 PictureName = result["PictureName"].ToString(),
                 PicturePath = result["PicturePath"].ToString()
             };
-            return model;
         }
 
         /// <summary>
@@ -375,7 +374,6 @@ namespace Obremex.LuckyDraw.BLL
             List<Model.LuckyName> result = new List<Model.LuckyName>();
             foreach (Hashtable result_item in list) {
                 Model.LuckyName item = Hash2Model(result_item);
-                bool isExist = File.Exists(item.ImageFilePath);
                 result.Add(item);
                 pi.Cur = index;
                 pi.Message = string.Format("正在拼命加载 {0}/{1}", index, list.Count);

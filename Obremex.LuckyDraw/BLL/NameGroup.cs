@@ -52,13 +52,11 @@ namespace Obremex.LuckyDraw.BLL
                 return null;
             }
 
-            Model.NameGroup result = new Model.NameGroup()
+            return new Model.NameGroup()
             {
                 Id = int.Parse(item["Id"].ToString()),
                 GroupName = item["GroupName"].ToString()
             };
-
-            return result;
         }
 
         public static Model.NameGroup get_group(string name)
@@ -70,13 +68,11 @@ namespace Obremex.LuckyDraw.BLL
                 return null;
             }
 
-            Model.NameGroup result = new Model.NameGroup()
+            return new Model.NameGroup()
             {
                 Id = int.Parse(item["Id"].ToString()),
                 GroupName = item["GroupName"].ToString()
             };
-
-            return result;
         }
 
         /// <summary>

@@ -176,17 +176,17 @@ namespace Obremex.LuckyDraw.BLL
             return true;
         }
 
-        private static Model.LuckyName Hash2Model(Hashtable result)
+        private static Model.LuckyName Hash2Model(Hashtable hash)
         {
             // All five columns are read with ToString, so a NULL PictureName or PicturePath in a
             // row makes this throw.
             return new Model.LuckyName()
             {
-                Id = int.Parse(result["Id"].ToString()),
-                ShowName = result["ShowName"].ToString(),
-                GroupId = int.Parse(result["GroupId"].ToString()),
-                PictureName = result["PictureName"].ToString(),
-                PicturePath = result["PicturePath"].ToString()
+                Id = int.Parse(hash["Id"].ToString()),
+                ShowName = hash["ShowName"].ToString(),
+                GroupId = int.Parse(hash["GroupId"].ToString()),
+                PictureName = hash["PictureName"].ToString(),
+                PicturePath = hash["PicturePath"].ToString()
             };
         }
 

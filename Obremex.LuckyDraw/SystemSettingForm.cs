@@ -110,11 +110,11 @@ namespace Obremex.LuckyDraw
             // Binding a DataSource and setting SelectedValue both raise SelectedIndexChanged,
             // which would otherwise write Print.Mode back during loading.
             this.cbxPrintMode.SelectedIndexChanged -= new System.EventHandler(this.cbxPrintMode_SelectedIndexChanged);
-            List<Dictionary> list = new List<Dictionary>();
-            list.Add(new Dictionary() { Name = "不打印", Value = "None" });
-            list.Add(new Dictionary() { Name = "每轮结束都打印", Value = "Everyone" });
-            list.Add(new Dictionary() { Name = "每个奖项结束后打印", Value = "EveryLI" });
-            cbxPrintMode.DataSource = list;
+            List<Dictionary> printModes = new List<Dictionary>();
+            printModes.Add(new Dictionary() { Name = "不打印", Value = "None" });
+            printModes.Add(new Dictionary() { Name = "每轮结束都打印", Value = "Everyone" });
+            printModes.Add(new Dictionary() { Name = "每个奖项结束后打印", Value = "EveryLI" });
+            cbxPrintMode.DataSource = printModes;
             cbxPrintMode.ValueMember = "Value";
             cbxPrintMode.DisplayMember = "Name";
             // If the stored mode matches none of the three Values, no item that matches is
@@ -122,28 +122,28 @@ namespace Obremex.LuckyDraw
             cbxPrintMode.SelectedValue = printMode;
             this.cbxPrintMode.SelectedIndexChanged += new System.EventHandler(this.cbxPrintMode_SelectedIndexChanged);
 
-            string SScreenDelay = Setting.get_setting_value("NextDelay");
+            string nextDelay = Setting.get_setting_value("NextDelay");
             // A missing or empty NextDelay falls back to 3 seconds.
-            if (string.IsNullOrEmpty(SScreenDelay))
+            if (string.IsNullOrEmpty(nextDelay))
             {
-                SScreenDelay = DefaultNextDelay;
+                nextDelay = DefaultNextDelay;
             }
-            List<Dictionary> list2 = new List<Dictionary>();
-            list2.Add(new Dictionary() { Name = "1", Value = "1" });
-            list2.Add(new Dictionary() { Name = "2", Value = "2" });
-            list2.Add(new Dictionary() { Name = "3", Value = "3" });
-            list2.Add(new Dictionary() { Name = "4", Value = "4" });
-            list2.Add(new Dictionary() { Name = "5", Value = "5" });
-            list2.Add(new Dictionary() { Name = "8", Value = "8" });
-            list2.Add(new Dictionary() { Name = "10", Value = "10" });
-            list2.Add(new Dictionary() { Name = "15", Value = "15" });
-            list2.Add(new Dictionary() { Name = "20", Value = "20" });
-            cbxScrollDelay.DataSource = list2;
+            List<Dictionary> delays = new List<Dictionary>();
+            delays.Add(new Dictionary() { Name = "1", Value = "1" });
+            delays.Add(new Dictionary() { Name = "2", Value = "2" });
+            delays.Add(new Dictionary() { Name = "3", Value = "3" });
+            delays.Add(new Dictionary() { Name = "4", Value = "4" });
+            delays.Add(new Dictionary() { Name = "5", Value = "5" });
+            delays.Add(new Dictionary() { Name = "8", Value = "8" });
+            delays.Add(new Dictionary() { Name = "10", Value = "10" });
+            delays.Add(new Dictionary() { Name = "15", Value = "15" });
+            delays.Add(new Dictionary() { Name = "20", Value = "20" });
+            cbxScrollDelay.DataSource = delays;
             cbxScrollDelay.ValueMember = "Value";
             cbxScrollDelay.DisplayMember = "Name";
             // This combo box is not a DropDownList, so Text is set directly. A stored delay that
             // is not in the list, such as "7", still shows as typed text.
-            cbxScrollDelay.Text = SScreenDelay;
+            cbxScrollDelay.Text = nextDelay;
 
 
         }

@@ -70,7 +70,7 @@ namespace Obremex.LuckyDraw
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void SceneSettingForm_Load(object sender, EventArgs e)
+        private void SystemSettingForm_Load(object sender, EventArgs e)
         {
             // Load fires only on the first show. Because user closes only hide the form, values
             // changed elsewhere after that are not reloaded here.
@@ -190,7 +190,7 @@ namespace Obremex.LuckyDraw
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void SceneSettingForm_FormClosing(object sender, FormClosingEventArgs e)
+        private void SystemSettingForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (e.CloseReason == CloseReason.UserClosing)
             {

@@ -127,23 +127,23 @@ namespace Obremex.LuckyDraw
         {
             isSaving = true;
 
-            List<LuckyResult> mans = new List<LuckyResult>();
+            List<LuckyResult> batch = new List<LuckyResult>();
             // results is read under lock_list. Code that adds to it should take the same lock.
             lock (lock_list)
             {
-                mans = results.Dequeue(10);
+                batch = results.Dequeue(10);
             }
 
-            foreach (LuckyResult ml in mans)
+            foreach (LuckyResult lr in batch)
             {
-                BLL.Goal.batch_add(ml.LuckyMans);
+                BLL.Goal.batch_add(lr.LuckyMans);
             }
             // In-memory results are appended after the store insert and before the cache write, so
             // the cache includes this batch.
-            Global.schemaManager.Results.AddRange(mans);
+            Global.schemaManager.Results.AddRange(batch);
             Global.CurSchema.ResetResult(true);
             List<string> log = new List<string>();
-            foreach (LuckyResult lr in mans)
+            foreach (LuckyResult lr in batch)
             {
                 foreach (Model.Goal lm in lr.LuckyMans)
                 {

@@ -40,7 +40,7 @@ namespace Obremex.LuckyDraw
         /// <summary>
         /// Only the first call creates and starts the worker. Later calls just re-enable it.
         /// </summary>
-        public void LaunchTask(MainForm param)
+        public void LaunchTask(MainForm mainForm)
         {
             if (mtmExecute.GetThreadCount() == 0)
             {
@@ -49,7 +49,7 @@ namespace Obremex.LuckyDraw
                 sleep_time = 1;
                 mtmExecute.UseSingleThread = true;
                 mtmExecute.ChangeSleepTimeOut(sleep_time);
-                mtmExecute.AddThread(execute_task, param);
+                mtmExecute.AddThread(execute_task, mainForm);
                 EnableRunTask = true;
                 mtmExecute.Start();
             }

@@ -121,7 +121,7 @@ namespace Obremex.LuckyDraw
             PrintDocument documentToPrint = new PrintDocument();
 
             System.Drawing.Printing.StandardPrintController standardPrintController = new StandardPrintController();
-            documentToPrint.PrintController = (PrintController)standardPrintController;
+            documentToPrint.PrintController = standardPrintController;
 
             // Only the first job uses the full-list layout; every later job prints just the
             // current batch.

@@ -127,7 +127,6 @@ namespace Obremex.LuckyDraw
                     perRowCount = 1;
                 }
 
-                int pw = (int)((rect.Width) * 1.0 / getColCount(perRowCount, li));
                 int rowHeight = (int)size.Height;
                 int pictureHeight = resultArea.PictureHeight;
 
@@ -292,8 +291,6 @@ namespace Obremex.LuckyDraw
 
                 bool show_text = li.IsShowText4Picture;
                 float picture_ratio_width = 0, picture_ratio_height = 0;
-                int title_height = Global.CurSchema.Button.Layout.RectOccupy.Top;
-                int result_height = Global.CurSchema.LuckyItemTitle.Layout.RectOccupy.Bottom;
                 // pw_max is the shared name-box width for the group, so every text cell in it
                 // lines up.
                 pw_max = li.countMaxWidth(row_count, perRowCount, rect.Left, pw, wp, rect.Top, sn, rs.LuckyMans, ln);
@@ -315,8 +312,6 @@ namespace Obremex.LuckyDraw
 
                     for (int i_col = 0; i_col < perRowCount; i_col++, i_man++)
                     {
-
-                        int ws = rect.Left;
 
                         // The last row may be partial. i_man carries on across rows, so the loop
                         // stops once winners run out.
@@ -385,8 +380,6 @@ namespace Obremex.LuckyDraw
                                     RectangleF r_name = new RectangleF(left_name, top_name, picture_ratio_width, th);
                                     if (resultArea.IsShowAlpha)
                                         rt.FillRectangle(r_name.toRawRect(), shadow);
-
-                                    RectangleF r_show = new RectangleF(wpos_local + resultArea.NameOffsetX, hpos_local + resultArea.NameOffsetY, picture_ratio_width, picture_ratio_height);
 
                                     PointF pfi = ln.getPosition(r_name, new SizeF(size.Width, size.Height));
 

@@ -350,7 +350,7 @@ namespace Obremex.LuckyDraw
                                 break;
                             case "Picture":
                                 string image = NameManager.GetNameImageFilepath(rs.LuckyMans[i_man].ShowName);
-                                Bitmap bitmap = Global.Controller.GetResourceValue<Bitmap>(image, (RenderTarget)rt);
+                                Bitmap bitmap = Global.Controller.GetResourceValue<Bitmap>(image, rt);
 
                                 float wpos_local, hpos_local;
                                 wpos_local = hpos_local = 0;

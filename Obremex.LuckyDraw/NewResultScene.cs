@@ -47,14 +47,14 @@ namespace Obremex.LuckyDraw
         {
             List<LuckyResult> mergeResult = new List<LuckyResult>();
             Hashtable h = new Hashtable();
-            foreach (LuckyResult lukMan in ShowResults)
+            foreach (LuckyResult result in ShowResults)
             {
-                string title = lukMan.LuckyItem.Title.Caption;
+                string title = result.LuckyItem.Title.Caption;
 
                 if (!h.Contains(title))
                 {
                     LuckyResult mr = new LuckyResult();
-                    mr.LuckyItem = lukMan.LuckyItem;
+                    mr.LuckyItem = result.LuckyItem;
                     mr.LuckyMans = Goal.query(title, Model.Goal.get_list_status(11), -1);
                     mergeResult.Add(mr);
                     h.Add(title, mr);
@@ -79,20 +79,20 @@ namespace Obremex.LuckyDraw
         /// </summary>
         public override Size2F count_size(Factory factory_dw, object param1 = null, object param2 = null)
         {
-            Size2F zero = new Size2F(100, 100);
+            Size2F placeholder = new Size2F(100, 100);
             Rectangle rect = resultArea.Layout.RectOccupy;
 
             if (rect.Width <= 0)
-                return zero;
+                return placeholder;
             if (rect.Height <= 0)
-                return zero;
+                return placeholder;
 
             LuckyFont ln = resultArea.NameFont;
             LuckyFont lc = resultArea.CaptionFont;
 
             List<LuckyResult> ls = mergeResult();
             if (ls.Count == 0)
-                return zero;
+                return placeholder;
 
             SizeF size = Global.Controller.MeasureString(ln, "测试");
             int height = 0;

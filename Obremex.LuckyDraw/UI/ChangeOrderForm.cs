@@ -58,7 +58,7 @@ namespace Obremex.LuckyDraw.UI
 
         private void save()
         {
-            var lis = new List<LuckyItem>();
+            var lockedItems = new List<LuckyItem>();
 
             //顺序调之前，已抽的箱奖位保持不变
             foreach (var li in Global.CurSchema.LuckyItems)
@@ -67,33 +67,33 @@ namespace Obremex.LuckyDraw.UI
                 // so each round lands in the saved list once; keep both checks in step.
                 if (li.Status == LuckyRunStatus.Over || li.Status == LuckyRunStatus.Running || li.Status == LuckyRunStatus.Stop)
                 {
-                    lis.Add(li);
+                    lockedItems.Add(li);
                 }
             }
 
-            var lis2 = new List<LuckyItem>();
+            var orderedItems = new List<LuckyItem>();
 
-            foreach (var li in lis)
+            foreach (var li in lockedItems)
             {
                 if (li.Status == LuckyRunStatus.Over || li.Status == LuckyRunStatus.Running || li.Status == LuckyRunStatus.Stop)
                 {
-                    lis2.Add(li);
+                    orderedItems.Add(li);
                 }
             }
 
             //已抽的箱奖位后加上重排的箱奖位
-            foreach (DataGridViewRow node in dgvLuckyItem.Rows)
+            foreach (DataGridViewRow row in dgvLuckyItem.Rows)
             {
-                var item = node.Tag as LuckyItem;
+                var item = row.Tag as LuckyItem;
                 if (item != null)
                 {
-                    lis2.Add(item);
+                    orderedItems.Add(item);
                 }
             }
 
             // The whole list is replaced, so it holds only locked rounds plus the rows now in the
             // grid.
-            Global.CurSchema.LuckyItems = lis2;
+            Global.CurSchema.LuckyItems = orderedItems;
             MessageBox.Show("调整完毕");
         }
         private void btnSave_Click(object sender, System.EventArgs e)
@@ -192,9 +192,9 @@ namespace Obremex.LuckyDraw.UI
             // unsaved moves are dropped.
             dgvLuckyItem.Rows.Clear();
             cbxDescOrder.Checked = Global.CurSchema.IsDescOrder;
-            var li = new List<LuckyItem>();
-            li.AddRange(Global.CurSchema.LuckyItems);
-            foreach (var item in li)
+            var items = new List<LuckyItem>();
+            items.AddRange(Global.CurSchema.LuckyItems);
+            foreach (var item in items)
             {
                 //已完成和正在运行中的不能重排奖项
                 if (item.Status != LuckyRunStatus.Over && item.Status != LuckyRunStatus.Running && item.Status != LuckyRunStatus.Stop)

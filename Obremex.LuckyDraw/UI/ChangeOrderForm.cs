@@ -126,7 +126,7 @@ namespace Obremex.LuckyDraw.UI
 
         }
 
-        private void CancelManForm_Load(object sender, System.EventArgs e)
+        private void ChangeOrderForm_Load(object sender, System.EventArgs e)
         {
             update();
           
@@ -341,7 +341,7 @@ namespace Obremex.LuckyDraw.UI
             this.Text = "调整奖项顺序";
             this.Activated += new System.EventHandler(this.ChangeOrderForm_Activated);
             this.FormClosing += new FormClosingEventHandler(this.ChangeOrderForm_FormClosing);
-            this.Load += new System.EventHandler(this.CancelManForm_Load);
+            this.Load += new System.EventHandler(this.ChangeOrderForm_Load);
             ((ISupportInitialize)(this.dgvLuckyItem)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

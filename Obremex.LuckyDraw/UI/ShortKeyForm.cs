@@ -42,7 +42,7 @@ namespace Obremex.LuckyDraw.UI
             this.Close();
         }
 
-        private void PositionForm_Load(object sender, EventArgs e)
+        private void ShortKeyForm_Load(object sender, EventArgs e)
         {
             var list = new List<Dictionary>();
             list.Add(new Dictionary { Name = "无", Value = Keys.None.ToString() });
@@ -147,7 +147,7 @@ namespace Obremex.LuckyDraw.UI
             this.Name = "ShortKeyForm";
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "快捷设置对话框";
-            this.Load += new EventHandler(this.PositionForm_Load);
+            this.Load += new EventHandler(this.ShortKeyForm_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

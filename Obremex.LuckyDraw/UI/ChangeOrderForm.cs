@@ -117,7 +117,6 @@ namespace Obremex.LuckyDraw.UI
             {
                 return;
             }
-            var item = dgvLuckyItem.SelectedRows[0].Tag as LuckyItem;
         }
 
         private void dgvLuckyItem_CellContentClick(object sender, DataGridViewCellEventArgs e)

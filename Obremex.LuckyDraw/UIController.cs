@@ -15,11 +15,11 @@ namespace Obremex.LuckyDraw
 {
     public class UIController : D2DController
     {
-        public void DrawPrizeInRect(PrizeScrollScene scene, LuckyScrollArea ResultInOverArea)
+        public void DrawPrizeInRect(PrizeScrollScene scene, LuckyScrollArea scrollArea)
         {
 
             // The area's occupied rectangle bounds all drawing for this scene.
-            var sceneRectangle = ResultInOverArea.Layout.RectOccupy;
+            var sceneRectangle = scrollArea.Layout.RectOccupy;
 
 
             //画区块
@@ -28,7 +28,7 @@ namespace Obremex.LuckyDraw
             if (sceneRectangle.Height <= 0)
                 return;
             // The area is attached before render, which reads it from the scene.
-            scene.ScrollArea = ResultInOverArea;
+            scene.ScrollArea = scrollArea;
             scene.render(d2dDraw.Device, sceneRectangle, this, null);
         }
         public void DrawResultInRect(NewResultScene scene, BaseLib.LuckyResultArea resultArea, string scenceType = "")

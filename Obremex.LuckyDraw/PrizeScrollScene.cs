@@ -100,7 +100,7 @@ namespace Obremex.LuckyDraw
                 // y is only used for text when the image is missing or could not be loaded.
                 y = rect.Height / 2 - Global.CurSchema.PrizeImage.Layout.RectAuto.Height / 2 + txtSize.Height / 2;
 
-                var rect2 = new System.Drawing.RectangleF(x, y, Global.CurSchema.PrizeImage.Layout.RectAuto.Width, Global.CurSchema.PrizeImage.Layout.RectAuto.Height);
+                var txtRect = new System.Drawing.RectangleF(x, y, Global.CurSchema.PrizeImage.Layout.RectAuto.Width, Global.CurSchema.PrizeImage.Layout.RectAuto.Height);
 
                 string imgFullName = string.Format("{0}\\Schema\\Images\\Items\\{1}", BaseLib.BaseGlobal.RootPath, item.Image.Name);
                 if (System.IO.File.Exists(imgFullName))
@@ -123,10 +123,10 @@ namespace Obremex.LuckyDraw
 
                         // With a bitmap, the caption is centred under the image, 10 px below it.
                         // Width and height are taken from the bitmap's pixel size.
-                        rect2 = new System.Drawing.RectangleF(rect2.X + rect2.Width / 2 - txtSize.Width / 2, Global.CurSchema.PrizeImage.Layout.RectAuto.Height + 10, bitmap.PixelSize.Width, bitmap.PixelSize.Height + 10);
+                        txtRect = new System.Drawing.RectangleF(txtRect.X + txtRect.Width / 2 - txtSize.Width / 2, Global.CurSchema.PrizeImage.Layout.RectAuto.Height + 10, bitmap.PixelSize.Width, bitmap.PixelSize.Height + 10);
                     }
                 }
-                rt.DrawText(txt, tfTitle, SharpDX2DHelper.toRawRect(rect2), brushTitle);
+                rt.DrawText(txt, tfTitle, SharpDX2DHelper.toRawRect(txtRect), brushTitle);
 
                 // x advances even when the image is absent, so every visible item keeps its slot.
                 x += (Global.CurSchema.PrizeImage.Layout.RectAuto.Width + len);

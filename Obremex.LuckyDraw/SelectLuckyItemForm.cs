@@ -49,14 +49,14 @@ namespace Obremex.LuckyDraw
             // A list supplied by the caller is used as is; it is only built here when empty.
             if (listLuckItems.Count == 0)
             {
-                foreach (LuckyItem hat in Global.CurSchema.LuckyItems)
+                foreach (LuckyItem li in Global.CurSchema.LuckyItems)
                 {
                     // Only prizes with places left are offered, e.g. DidCount 3 and LuckyCount 5
                     // is listed, 5 of 5 is not.
-                    if (hat.DidCount < hat.LuckyCount)
+                    if (li.DidCount < li.LuckyCount)
                     {
-                        string text = string.Format("{0} {1} 奖项{2}个", hat.Title.Caption, hat.PrizeName, hat.LuckyCount);
-                        listLuckItems.Add(new  Dictionary (){ Name=text,Value=hat.Title.Caption});
+                        string text = string.Format("{0} {1} 奖项{2}个", li.Title.Caption, li.PrizeName, li.LuckyCount);
+                        listLuckItems.Add(new  Dictionary (){ Name=text,Value=li.Title.Caption});
                     }
                 }
             }

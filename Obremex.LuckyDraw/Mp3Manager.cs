@@ -135,10 +135,10 @@ namespace Obremex.LuckyDraw
 
             // Volume is on the 0 to 10 scale; with no setting it defaults to 10. int.Parse throws
             // on a non-numeric value.
-            string v = CommonLib.App.Global.config.getValue("Volume");
-            if (string.IsNullOrEmpty(v))
+            string volume = CommonLib.App.Global.config.getValue("Volume");
+            if (string.IsNullOrEmpty(volume))
             {
-                v = "10";
+                volume = "10";
             }
 
             //开始播放
@@ -153,7 +153,7 @@ namespace Obremex.LuckyDraw
                     CurrentPlayFile = filename;
                     MediaPlayer.Instance.OpenAndPlay(filename, loop);
 
-                    Mp3Manager.Instance.SetVolume(int.Parse(v));
+                    Mp3Manager.Instance.SetVolume(int.Parse(volume));
                     IsAsynPlay = false;
                 }
             }

@@ -52,7 +52,7 @@ namespace Obremex.LuckyDraw
         /// </summary>
         public static string HideString(string name)
         {
-            string pingyou = "";
+            string masked = "";
 
             string hide = Global.CurSchema.LuckyNameShow.HideDirection;
             int hidePos = Global.CurSchema.LuckyNameShow.HidePos;
@@ -63,47 +63,47 @@ namespace Obremex.LuckyDraw
                 return name;
             }
 
-            int tooutpos = 0;
+            int hideStart = 0;
             // "Before" counts HidePos from the start; any other value counts from the end.
             if (hide == "Before")
             {
-                tooutpos = hidePos - 1;
+                hideStart = hidePos - 1;
             }
             else
             {
                 // For "abcdef" with HidePos 2 and HideCount 2: 6 - 2 - 2 + 1 = 3, so "abc**f".
-                tooutpos = name.Length - hidePos - hideLen + 1;
+                hideStart = name.Length - hidePos - hideLen + 1;
             }
 
             // Clamped so a hidden span longer than the name starts at the first character.
-            if (tooutpos < 0)
-                tooutpos = 0;
+            if (hideStart < 0)
+                hideStart = 0;
 
-            if (name.Length > tooutpos)
+            if (name.Length > hideStart)
             {
-                pingyou = name.Substring(0, tooutpos);
+                masked = name.Substring(0, hideStart);
             }
             else
             {
-                pingyou = name;
+                masked = name;
             }
 
             // Stars are added only for positions inside the name, so the result never grows longer
             // than the input.
-            for (int i = tooutpos; i < (tooutpos + hideLen); i++)
+            for (int i = hideStart; i < (hideStart + hideLen); i++)
             {
                 if (name.Length > i)
                 {
-                    pingyou += "*";
+                    masked += "*";
                 }
             }
 
-            if (name.Length > (tooutpos + hideLen))
+            if (name.Length > (hideStart + hideLen))
             {
-                pingyou += name.Substring((tooutpos + hideLen));
+                masked += name.Substring((hideStart + hideLen));
             }
 
-            return pingyou;
+            return masked;
         }
     }
 }

@@ -44,8 +44,8 @@ namespace LotteryLib
         #region 自定义绘制函数
         public void draw_line(System.Drawing.Pen pen, System.Drawing.Point p1, System.Drawing.Point p2)
         {
-            var sp1 = new SharpDX.Mathematics.Interop.RawVector2((float)p1.X, (float)p1.Y);
-            var sp2 = new SharpDX.Mathematics.Interop.RawVector2((float)p2.X, (float)p2.Y);
+            var sp1 = new SharpDX.Mathematics.Interop.RawVector2(p1.X, p1.Y);
+            var sp2 = new SharpDX.Mathematics.Interop.RawVector2(p2.X, p2.Y);
             // Only the pen's colour is used, so its width and dash style have no effect. The brush
             // is created for this one line and disposed right after.
             using (var brush = new SolidColorBrush(_deviceContext, SharpDX2DHelper.ToRawColor4(pen.Color)))

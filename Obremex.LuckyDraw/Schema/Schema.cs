@@ -40,13 +40,13 @@ namespace Obremex.LuckyDraw.Schema
             BackgroundImage = new LuckyImage();
             LuckyItemUnit = "名";
             GroupUnit = "组";
-            SystemDeaultFont = new LuckyFont();
+            SystemDefaultFont = new LuckyFont();
         }
 
         /// <summary>
         /// 用于显示提示信息、演示模式广告信息等非客户配置相关信息
         /// </summary>
-        public LuckyFont SystemDeaultFont
+        public LuckyFont SystemDefaultFont
         {
             get;
             set;
@@ -612,7 +612,7 @@ namespace Obremex.LuckyDraw.Schema
             if (Global.uiManager.IsDesignMode)
             {
                 string strText = "此处显示自定义图片";
-                Global.Controller.DrawText(strText, Global.CurSchema.SystemDeaultFont, (RectangleF)CustomImage.Layout.RectOccupy);
+                Global.Controller.DrawText(strText, Global.CurSchema.SystemDefaultFont, (RectangleF)CustomImage.Layout.RectOccupy);
             }
             string criPath = string.Format("{0}\\Schema\\Images\\Custom\\{1}", BaseGlobal.RootPath, CustomImage.Image.Name);
             if (!File.Exists(criPath))
@@ -868,7 +868,7 @@ namespace Obremex.LuckyDraw.Schema
             if (Global.uiManager.IsDesignMode)
             {
                 string strText = "此处显示奖品图片";
-                Global.Controller.DrawText(strText, Global.CurSchema.SystemDeaultFont, (RectangleF)PrizeImage.Layout.RectOccupy);
+                Global.Controller.DrawText(strText, Global.CurSchema.SystemDefaultFont, (RectangleF)PrizeImage.Layout.RectOccupy);
             }
             if (!PrizeImage.Layout.IsShow)
             {

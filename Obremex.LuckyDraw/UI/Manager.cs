@@ -258,8 +258,8 @@ namespace Obremex.LuckyDraw.UI
             // Short-circuit OR over the areas listed here; Logo and ResultInOverArea are not part
             // of it.
             return  IsInButton(pt) ||  
-                        IsInLucktItemImage(pt) || 
-                        IsInLucktItemTitle(pt) || 
+                        IsInLuckyItemImage(pt) || 
+                        IsInLuckyItemTitle(pt) || 
                         IsInResultArea(pt) || 
                         IsInScrollArea(pt) ||
                         IsInSubTitle(pt) || 
@@ -283,7 +283,7 @@ namespace Obremex.LuckyDraw.UI
             return SchemaManager.Instance.CurrentSchema.IsInTitle(pt, Canvas);
         }
 
-        public bool IsInLucktItemTitle(Point pt)
+        public bool IsInLuckyItemTitle(Point pt)
         {
             return SchemaManager.Instance.CurrentSchema.IsInLuckyItemTitle(pt, Canvas);
         }
@@ -293,7 +293,7 @@ namespace Obremex.LuckyDraw.UI
             return SchemaManager.Instance.CurrentSchema.IsInCustomImage(pt, Canvas);
         }
 
-        public bool IsInLucktItemImage(Point pt)
+        public bool IsInLuckyItemImage(Point pt)
         {
             return Global.CurSchema.IsInLuckyItemImage(pt, Canvas);
         }
